@@ -157,6 +157,7 @@ namespace SymeNix.Archivos
                 if (ExisteArchivo() && (Archivo== null || Archivo.Length > 0))
                 {
                     if (Archivo != null) Archivo.Dispose(); //Cierro el archivo para volverlo a Truncar
+                    if (DatosArchivo == null) DatosArchivo = new FileInfo(getRutaArchivo());
                     Archivo = new FileStream(DatosArchivo.FullName, FileMode.Truncate, TipoApertura, FileShare.Read);
                     Archivo.Close();
                     CantReg = 0;
@@ -191,10 +192,11 @@ namespace SymeNix.Archivos
 
         public void setRuta(string Ruta)
         {
-            // A path without a drive letter gets the drive of the current directory. For example,
-            // @"\datos" becomes @"C:\datos" when the current directory is on C:. Paths of two
-            // characters or fewer are kept as they are.
-            if (Ruta.Length > 2 && Ruta[1] != ':')
+            // Where paths have drive letters, a path without one gets the drive of the current
+            // directory. For example, @"\datos" becomes @"C:\datos" when the current directory is
+            // on C:. Paths of two characters or fewer, and paths on systems without drive
+            // letters, are kept as they are.
+            if (Path.VolumeSeparatorChar == ':' && Ruta.Length > 2 && Ruta[1] != ':')
                 Ruta =  Directory.GetCurrentDirectory().Substring(0,2)  + Ruta;
             RutaDire = Ruta;
             // Ensures a trailing backslash so the name can be appended directly.
