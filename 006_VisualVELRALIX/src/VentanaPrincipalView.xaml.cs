@@ -7,7 +7,6 @@ using GalaSoft.MvvmLight.Command;
 using VisualVELRALIX.Infrastructure.Environment;
 using SymeNix.WPFControles;
 using GalaSoft.MvvmLight.Messaging;
-using VisualVELRALIX.Infrastructure.Communications.Messages;
 
 
 namespace VisualVELRALIX

@@ -11,5 +11,29 @@ namespace VisualVELRALIX.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("localhost")]
+        public string RutaServidor {
+            get {
+                return ((string)(this["RutaServidor"]));
+            }
+            set {
+                this["RutaServidor"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string IconoAplicacion {
+            get {
+                return ((string)(this["IconoAplicacion"]));
+            }
+            set {
+                this["IconoAplicacion"] = value;
+            }
+        }
     }
 }

@@ -151,7 +151,7 @@ namespace VisualVELRALIX.Services
             {
                 // Any exception from the service call, not only WCF faults, counts as the service
                 // being unreachable.
-                int retorno = UsuarioServicio.TestearConexion();
+                UsuarioServicio.TestearConexion();
                 servicio = true;
             }
             catch (Exception)

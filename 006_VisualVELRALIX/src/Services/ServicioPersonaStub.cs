@@ -1,6 +1,5 @@
 using VisualVELRALIX.Models;
 using GalaSoft.MvvmLight;
-using Microsoft.Practices.Unity;
 using VisualVELRALIX.Infrastructure.Environment;
 using VisualVELRALIX.Views;
 using System.Windows.Controls.DataVisualization.Charting;

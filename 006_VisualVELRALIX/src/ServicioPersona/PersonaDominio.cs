@@ -181,6 +181,10 @@ namespace VisualVELRALIX.ServicioPersona
                 CambioDireccionEmail((sender as Email), (sender as Email).DireccionEmail);
         }
 
+        private ObservableCollection<Direccion> _listaDirecciones;
+        private ObservableCollection<Telefono> _listaTelefonos;
+        private ObservableCollection<Email> _listaEMails;
+
         private BitmapImage _imagenPrincipal = null;
         public BitmapImage ImagenPrincipal
         {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using VisualVELRALIX.Models;
 using GalaSoft.MvvmLight;
 using System.Collections.ObjectModel;
-using Microsoft.Practices.Unity;
 using VisualVELRALIX.Infrastructure.Environment;
 using VisualVELRALIX.Views;
 using System.Windows.Controls.DataVisualization.Charting;
@@ -29,6 +28,8 @@ namespace VisualVELRALIX.ViewModels
         ServicioCalendarioEventos.ICalendarioEventosServicio _servicio;
 
         private DateTime? _diaSeleccionado;
+        private ObservableCollection<CommandViewModel> _contextMenu;
+        private ObservableCollection<ServicioCalendarioEventos.EventoDelCalendario> _eventosProximos;
 
         public RelayCommandHandleWCFException BuscarEventosProximosCommand { get; set; }
         public RelayCommandHandleWCFException LimpiarEventosProximosCommand { get; set; }

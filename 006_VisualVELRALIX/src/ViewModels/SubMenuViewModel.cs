@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SymeNix.General.MVVM;
 using VisualVELRALIX.Services;
 using GalaSoft.MvvmLight.Messaging;
 using System.Linq;
@@ -10,9 +9,6 @@ using System.Windows.Threading;
 using System.Windows;
 using System.Windows.Controls.DataVisualization.Charting;
 using System.Windows.Documents;
-using VisualVELRALIX.WebReferences.ServicioWeb.CatalogosYReferencias;
-using VisualVELRALIX.Datos.Configuracion;
-using VisualVELRALIX.Datos.Accesos;
 
 namespace VisualVELRALIX.ViewModels
 {

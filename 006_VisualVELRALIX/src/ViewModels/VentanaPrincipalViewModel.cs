@@ -3,7 +3,6 @@ using System.Text;
 using VisualVELRALIX.Controls;
 
 using VisualVELRALIX.Properties;
-using VisualVELRALIX.ServicesStub;
 using VisualVELRALIX.ServicioPruebaPUSH;
 using System.Windows.Media.Imaging;
 using GalaSoft.MvvmLight.Command;

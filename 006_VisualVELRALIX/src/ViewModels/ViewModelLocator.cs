@@ -11,7 +11,9 @@ using System.ServiceModel.Security;
 using System.Timers;
 using System.Windows;
 using GalaSoft.MvvmLight;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
 using VisualVELRALIX.Models;
 using VisualVELRALIX.Services;
 using VisualVELRALIX.ServicioAutentificacion;
@@ -149,26 +151,22 @@ namespace VisualVELRALIX.ViewModels
             // constructor, so the endpoint comes from the config file that EstablecerServidor has
             // just rewritten.
             if(!IsInDesignMode)
-                Container.RegisterType<IAutorizacionUsuarios, AutorizacionUsuariosClient>(new ContainerControlledLifetimeManager()).
-                    Configure<InjectedMembers>().ConfigureInjectionFor<AutorizacionUsuariosClient>(new InjectionConstructor());
+                Container.RegisterType<IAutorizacionUsuarios, AutorizacionUsuariosClient>(new ContainerControlledLifetimeManager(), new InjectionConstructor());
             else
                 Container.RegisterType<IAutorizacionUsuarios, LoggingServicioStub>(new ContainerControlledLifetimeManager());
             
             if(!IsInDesignMode)
-                Container.RegisterType<IServicioUpdate, ServicioUpdateClient>(new ContainerControlledLifetimeManager()).
-                    Configure<InjectedMembers>().ConfigureInjectionFor<ServicioUpdateClient>(new InjectionConstructor());
+                Container.RegisterType<IServicioUpdate, ServicioUpdateClient>(new ContainerControlledLifetimeManager(), new InjectionConstructor());
             else
                Container.RegisterType<IServicioUpdate, ServicioUpdateStub>(new ContainerControlledLifetimeManager());
 
             if (!IsInDesignMode)
-                Container.RegisterType<ICalendarioEventosServicio, CalendarioEventosServicioClient>(new ContainerControlledLifetimeManager()).
-                    Configure<InjectedMembers>().ConfigureInjectionFor<CalendarioEventosServicioClient>(new InjectionConstructor());
+                Container.RegisterType<ICalendarioEventosServicio, CalendarioEventosServicioClient>(new ContainerControlledLifetimeManager(), new InjectionConstructor());
             else
                 Container.RegisterType<ICalendarioEventosServicio, EventosServicioStub>(new ContainerControlledLifetimeManager());
 
             if (!IsInDesignMode)
-                Container.RegisterType<ILongRunningProcessServicio, LongRunningProcessServicioClient>(new ContainerControlledLifetimeManager()).
-                    Configure<InjectedMembers>().ConfigureInjectionFor<LongRunningProcessServicioClient>(new InjectionConstructor());
+                Container.RegisterType<ILongRunningProcessServicio, LongRunningProcessServicioClient>(new ContainerControlledLifetimeManager(), new InjectionConstructor());
             else
                 Container.RegisterType<ILongRunningProcessServicio, LongRunningProcessServicioStub>(new ContainerControlledLifetimeManager());
 
@@ -177,14 +175,12 @@ namespace VisualVELRALIX.ViewModels
             // With ExternallyControlled lifetime the container keeps only a weak reference. It
             // hands back the same client while that client is still alive and never disposes it.
             if (!IsInDesignMode)
-                Container.RegisterType<IRESTServicioProductos, RESTServicioProductosClient>(new ExternallyControlledLifetimeManager()).
-                    Configure<InjectedMembers>().ConfigureInjectionFor<RESTServicioProductosClient>(new InjectionConstructor());
+                Container.RegisterType<IRESTServicioProductos, RESTServicioProductosClient>(new ExternallyControlledLifetimeManager(), new InjectionConstructor());
             else
                 Container.RegisterType<IRESTServicioProductos, ServicioProductosStub>(new ExternallyControlledLifetimeManager());
 
             if (!IsInDesignMode)
-                Container.RegisterType<IRESTServicioPersona, RESTServicioPersonaClient>(new ExternallyControlledLifetimeManager()).
-                    Configure<InjectedMembers>().ConfigureInjectionFor<RESTServicioPersonaClient>(new InjectionConstructor());
+                Container.RegisterType<IRESTServicioPersona, RESTServicioPersonaClient>(new ExternallyControlledLifetimeManager(), new InjectionConstructor());
             else
                 Container.RegisterType<IRESTServicioPersona, ServicioPersonaStub>(new ExternallyControlledLifetimeManager());          
             //Registrar INSTANCIAS

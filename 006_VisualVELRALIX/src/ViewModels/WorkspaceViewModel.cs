@@ -4,7 +4,7 @@ using System;
 
 namespace VisualVELRALIX.ViewModels
 {
-    public abstract class WorkspaceViewModel : ViewModelBase
+    public abstract class WorkspaceViewModel : ViewModelBase, IDisposable
     {
         public delegate void CambiarFocoDelegate(WorkspaceViewModel sender, string Control);
         public event CambiarFocoDelegate CambiarFoco;
@@ -102,6 +102,18 @@ namespace VisualVELRALIX.ViewModels
             // With no subscriber the focus request is dropped and nothing moves.
             if (CambiarFoco != null)
                 CambiarFoco(this, Control);
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+        }
+
+        /// <summary>
+        /// Subclasses release their own resources here.
+        /// </summary>
+        protected virtual void Dispose(bool disposing)
+        {
         }
     }
 }

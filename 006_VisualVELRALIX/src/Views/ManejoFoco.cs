@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using SymeNix.WPFControls;
+using SymeNix.WPFControles;
 
 namespace VisualVELRALIX.Views
 {

@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Drawing.Imaging;
 using System.Windows;
 using System.Windows.Controls.DataVisualization.Charting;
-using SymeNix.General.MVVM;
 using System.Windows.Threading;
 
 namespace VisualVELRALIX.ViewModels.Usuarios
