@@ -42,6 +42,7 @@ namespace VisualVELRALIX.Services
         {
             Cancelar = new CancellationTokenSource();
             TareaActualizacion = new Task(ControlDeNuevosProgramas, Cancelar.Token);
+            TareaActualizacion.Start();
         }
 
         private void ControlDeNuevosProgramas()
@@ -172,7 +173,6 @@ namespace VisualVELRALIX.Services
                 }
             }
 
-            hallaronNuevos = false;
             return hallaronNuevos;
         }
 

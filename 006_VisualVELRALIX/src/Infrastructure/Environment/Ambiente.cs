@@ -41,8 +41,14 @@ namespace VisualVELRALIX.Infrastructure.Environment
         /// </summary>
         public static Parametros Parametros
         {
-            // Can be null. HardwareInfo checks for null before reading it.
-            get { return _param; }
+            get
+            {
+                // Created on first access and kept, like Hardware, so the .ini file is read once.
+                if (_param == null)
+                    _param = new Parametros();
+
+                return _param;
+            }
         }        
     }
 }
