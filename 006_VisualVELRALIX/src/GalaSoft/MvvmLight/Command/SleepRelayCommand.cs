@@ -36,6 +36,16 @@ namespace GalaSoft.MvvmLight.Command
         }
 
         /// <summary>
+        /// For subclasses that attach their own DoWork but keep the pre-action and the conditions
+        /// of the public constructors.
+        /// </summary>
+        internal SleepRelayCommand(Action preAction, Func<bool> canExecute)
+        {
+            _preAction = preAction;
+            _canExecute = canExecute;
+        }
+
+        /// <summary>
         /// Constructor
         /// </summary>
         /// <param name="TiempoSleep">Tiempo a afluar entre las ejecución de la secuencia, en segundos</param>
