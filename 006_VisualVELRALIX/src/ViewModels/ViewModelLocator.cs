@@ -73,7 +73,9 @@ namespace VisualVELRALIX.ViewModels
         }
         public static HandleWCFExceptionViewModel HandleWCFExceptionViewModel
         {
-            get { return Container.Resolve<HandleWCFExceptionViewModel>(); }
+            // Unity 5 keeps the singleton on the interface registration, so the panel asks for
+            // that one, the instance HandleExceptionService hands the errors to.
+            get { return (HandleWCFExceptionViewModel)Container.Resolve<IHandleWCFExceptionViewModel>(); }
         }
         public static SubMenuViewModel SubMenuVELRALIX
         {
