@@ -84,8 +84,8 @@ namespace SymeNix.Archivos
 
         public override bool EsFinArchivo()
         {
-            // True as soon as the next record to read is the last one or beyond.
-            return RegNum >= CantReg;
+            // True once the last record was read (the next record to read is beyond CantReg).
+            return RegNum > CantReg;
         }
 
         public bool SalteoRegistrosVacios()

@@ -126,6 +126,7 @@ namespace SymeNix.Archivos
             this.RegNum = I;
             this.GrabarRegistro();
             R.CopyTo(this.Registro, 0);
+            this.DeCodificar();
 
             this.RegNum = J;
             this.GrabarRegistro();
@@ -146,8 +147,9 @@ namespace SymeNix.Archivos
             String VPiv = null;
             String Elem;
             String Elem2;
-            int Largo = Registro.Length - Columna;
+            int Largo = Registro.Length - Columna + 1;
             byte[] R = new byte[this.TamanoReg];
+            int Signo = (TipoOrdenamiento == E_TipoOrdenamiento.Descendente) ? -1 : 1;
 
             I = RegistroInicial;
             J = RegistroFinal;
@@ -162,7 +164,7 @@ namespace SymeNix.Archivos
                 this.LeerRegistro();
                 Elem = this.Campo(Columna - 1, Largo);
 
-                while (Elem.CompareTo(VPiv) < 0)
+                while (Signo * Elem.CompareTo(VPiv) < 0)
                 {
                     I++;
                     if (I > RegistroFinal)
@@ -179,7 +181,7 @@ namespace SymeNix.Archivos
                 this.LeerRegistro();
                 Elem2 = this.Campo(Columna - 1, Largo);
 
-                while (Elem2.CompareTo(VPiv) > 0)
+                while (Signo * Elem2.CompareTo(VPiv) > 0)
                 {
                     J--;
                     if (J < RegistroInicial)
@@ -253,6 +255,7 @@ namespace SymeNix.Archivos
             String[] PropInicio = new String[Propiedades.Length];
             String[] PropFin = new String[Propiedades.Length];
             byte[] R = new byte[this.TamanoReg];
+            int Signo = (TipoOrdenamiento == E_TipoOrdenamiento.Descendente) ? -1 : 1;
 
             I = RegistroInicial;
             J = RegistroFinal;
@@ -269,7 +272,7 @@ namespace SymeNix.Archivos
                 this.LeerRegistro();
                 for (int p = 0; p < Propiedades.Length; p++) PropInicio[p] = Propiedades[p]();
 
-                while (CompararPropiedades(PropInicio, PropPivote) < 0)
+                while (Signo * CompararPropiedades(PropInicio, PropPivote) < 0)
                 {
                     I++;
                     if (I > RegistroFinal)
@@ -286,7 +289,7 @@ namespace SymeNix.Archivos
                 this.LeerRegistro();
                 for (int p = 0; p < Propiedades.Length; p++) PropFin[p] = Propiedades[p]();
 
-                while (this.CompararPropiedades(PropFin, PropPivote) > 0)
+                while (Signo * this.CompararPropiedades(PropFin, PropPivote) > 0)
                 {
                     J--;
                     if (J < RegistroInicial)

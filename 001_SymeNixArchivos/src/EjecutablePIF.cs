@@ -124,7 +124,7 @@ namespace SymeNix.Archivos
         {
             // Exited is raised on a worker thread, so handlers of ProcesoTermino run off the
             // caller's thread.
-            if (!_TerminarChequeoProceso &&  _AvisaTerminacionPif && ProcesoTermino != null) ProcesoTermino(this,  0);
+            if (!_TerminarChequeoProceso &&  _AvisaTerminacionPif && ProcesoTermino != null) ProcesoTermino(this, ((System.Diagnostics.Process)sender).ExitCode);
         }
 
         private void AvisarCuandoTermina(object OProceso)

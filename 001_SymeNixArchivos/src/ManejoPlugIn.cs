@@ -26,9 +26,7 @@ namespace SymeNix.Archivos
             try
             {
                 DllCargada =  null;
-                // Loads by assembly name only, so the directory part of RutaArchivo is ignored and
-                // normal name resolution applies.
-                DllCargada = Assembly.Load(ident);
+                DllCargada = Assembly.LoadFrom(RutaArchivo);
 
                 if (DllCargada != null)
                 {
@@ -81,9 +79,8 @@ namespace SymeNix.Archivos
                 try
                 {
                     DllCargada = null;
-                    // The folder only supplies the names; each assembly is loaded by name.
                     // Assemblies that fail to load are skipped without an entry in Errores.
-                    DllCargada = Assembly.Load(ident);
+                    DllCargada = Assembly.LoadFrom(Lista[i]);
 
                     if (DllCargada != null)
                     {

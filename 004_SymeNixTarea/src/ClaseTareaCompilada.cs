@@ -186,12 +186,11 @@ namespace SymeNix.Tarea
             get { return _TareaOriginal; }
         }
         /// <summary>
-        /// False before the first start; once started, it stays true until the thread reaches
-        /// Stopped.
+        /// False before the first start; once started, it stays true while the thread is alive.
         /// </summary>
         public bool EstaEnProceso {
             get {
-                if (Hilo != null) return (Hilo.ThreadState != ThreadState.Stopped);
+                if (Hilo != null) return Hilo.IsAlive;
                 else return false;
             }
         }

@@ -32,6 +32,15 @@ namespace SymeNix.Tests
         public string Clave { get { return Campo(1, 7); } }
     }
 
+    // Subclase que pasa el registro a propiedades y las vuelve a grabar (Codificar/DeCodificar)
+    class ArchivoCodificado : ArchivoRelativoRW
+    {
+        public string Clave, Resto;
+        public ArchivoCodificado(string Ruta, string Nombre) : base(Ruta, Nombre, 8) { }
+        protected override void DeCodificar() { Clave = Campo(0, 4); Resto = Campo(4, 4); }
+        protected override void Codificar() { setCampo(Clave, 0, 4); setCampo(Resto, 4, 4); }
+    }
+
     class LectorRegistros : ArchivoRelativo
     {
         public LectorRegistros(string Ruta, string Nombre) : base(Ruta, Nombre, 8) { }
@@ -231,6 +240,10 @@ namespace SymeNix.Tests
             W.TruncarArchivo(16);
             Assert.Equal(2, W.getCantidadRegistros());
             Assert.Throws<Exception>(() => W.TruncarArchivo(16));
+            List<string> HastaElFin = new List<string>();
+            W.setRegistroNumero(1);
+            while (!W.EsFinArchivo()) { W.LeerRegistro(); HastaElFin.Add(W.Texto); }
+            Assert.Equal(new[] { "uno", "dos" }, HastaElFin);
             W.CerrarArchivo();
             Assert.Equal(16, new FileInfo(Ruta("rel.dat")).Length);
         }
@@ -245,7 +258,33 @@ namespace SymeNix.Tests
 
             A.OrdenarArchivo(ArchivoRelativoRW.E_TipoOrdenamiento.Ascendente, () => A.Texto.Substring(0, 1));
             Assert.Equal(new[] { "1Zeta", "2Alfa", "3Mu", "4Beta" }, Leer(A));
+            A.OrdenarArchivo(ArchivoRelativoRW.E_TipoOrdenamiento.Descendente, () => A.Texto.Substring(0, 1));
+            Assert.Equal(new[] { "4Beta", "3Mu", "2Alfa", "1Zeta" }, Leer(A));
             A.CerrarArchivo();
+
+            // la clave de la ultima columna llega hasta el ultimo byte del registro
+            A = CrearRegistros("numeros.dat", "a0000007", "b0000005", "c0000011", "d0000010");
+            A.OrdenarArchivo(5, ArchivoRelativoRW.E_TipoOrdenamiento.Ascendente);
+            Assert.Equal(new[] { "b0000005", "a0000007", "d0000010", "c0000011" }, Leer(A));
+            A.OrdenarArchivo(5, ArchivoRelativoRW.E_TipoOrdenamiento.Descendente);
+            Assert.Equal(new[] { "c0000011", "d0000010", "a0000007", "b0000005" }, Leer(A));
+            A.CerrarArchivo();
+        }
+
+        [Fact]
+        public void OrdenarArchivo_PorPropiedadesDeUnaSubclaseConservaCadaRegistro()
+        {
+            string[] Claves = { "0040", "0070", "0010", "0060", "0020", "0050", "0030" };
+            ArchivoCodificado A = new ArchivoCodificado(Carpeta, "codificado.dat");
+            A.AbrirArchivo();
+            foreach (string C in Claves) { A.Clave = C; A.Resto = "r" + C.Substring(2); A.GrabarRegistro(); }
+
+            A.OrdenarArchivo(ArchivoRelativoRW.E_TipoOrdenamiento.Ascendente, () => A.Clave);
+            List<string> Leidos = new List<string>();
+            A.setRegistroNumero(1);
+            while (A.LeerRegistro()) Leidos.Add(A.Clave + A.Resto);
+            A.CerrarArchivo();
+            Assert.Equal(Claves.OrderBy(C => C).Select(C => C + "r" + C.Substring(2)), Leidos);
         }
 
         static string[] Leer(ArchivoRegistros A)
@@ -327,14 +366,16 @@ namespace SymeNix.Tests
             string Origen = typeof(IPlugInPrueba).Assembly.Location;
             string PlugIns = Ruta("plugins");
             Directory.CreateDirectory(PlugIns);
-            File.Copy(Origen, Path.Combine(PlugIns, Path.GetFileName(Origen)));
+            // una carpeta que no es la del programa, con un nombre de archivo que tampoco esta alli
+            string Copia = Path.Combine(PlugIns, "PlugInsPrueba.dll");
+            File.Copy(Origen, Copia);
 
             IPlugInPrueba[] Cargados = ManejoPlugIn<IPlugInPrueba>.getPlugins(PlugIns, "x");
             Assert.Equal(new[] { "x-dos", "x-uno" }, Cargados.Select(P => P.Nombre).OrderBy(N => N));
             Assert.True(ManejoPlugIn<IPlugInPrueba>.HuboErrores);
             Assert.Contains("fallo externo\nfallo interno", ManejoPlugIn<IPlugInPrueba>.Errores);
 
-            Assert.IsType<PlugInSimple>(ManejoPlugIn<IPlugInSimple>.getPlugin(Origen));
+            Assert.IsType<PlugInSimple>(ManejoPlugIn<IPlugInSimple>.getPlugin(Copia));
             Assert.False(ManejoPlugIn<IPlugInSimple>.HuboErrores);
         }
 
@@ -359,7 +400,7 @@ namespace SymeNix.Tests
         [Fact]
         public void EjecutablePIF_EjecutaYEsperaOAvisaAlTerminar()
         {
-            File.WriteAllText(Ruta("tarea.sh"), "#!/bin/sh\nsleep 1\necho \"$1\" >> salida.txt\n");
+            File.WriteAllText(Ruta("tarea.sh"), "#!/bin/sh\nsleep 1\necho \"$1\" >> salida.txt\nexit ${2:-0}\n");
             System.Diagnostics.Process.Start("chmod", "+x \"" + Ruta("tarea.sh") + "\"").WaitForExit();
             string Actual = Directory.GetCurrentDirectory();
             try
@@ -367,11 +408,13 @@ namespace SymeNix.Tests
                 new EjecutablePIF("tarea.sh", "espera", Carpeta).ComenzarYEsperar();
                 Assert.Equal("espera\n", File.ReadAllText(Ruta("salida.txt")));
 
-                EjecutablePIF P = new EjecutablePIF("tarea.sh", "avisa", Carpeta);
+                EjecutablePIF P = new EjecutablePIF("tarea.sh", "avisa 3", Carpeta);
                 ManualResetEvent Termino = new ManualResetEvent(false);
-                P.ProcesoTermino += (S, Codigo) => Termino.Set();
+                int CodigoSalida = -1;
+                P.ProcesoTermino += (S, Codigo) => { CodigoSalida = Codigo; Termino.Set(); };
                 P.Comenzar();
                 Assert.True(Termino.WaitOne(10000));
+                Assert.Equal(3, CodigoSalida);
                 Assert.EndsWith("avisa\n", File.ReadAllText(Ruta("salida.txt")));
             }
             finally { Directory.SetCurrentDirectory(Actual); }

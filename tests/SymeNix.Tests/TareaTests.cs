@@ -67,6 +67,7 @@ namespace SymeNix.Tests
             List<string> Avisos = Correr(T, X => { Thread.Sleep(200); X.CancelarTarea(); });
             Assert.Equal(new[] { "FinalizadaConError:Tarea Cancelada por el Usuario" }, Avisos);
             Assert.True(T.CanceloInterno);
+            Assert.False(T.EstaEnProceso);
 
             T = new TareaPrueba();
             List<E_EstadoTarea> Estados = new List<E_EstadoTarea>();
