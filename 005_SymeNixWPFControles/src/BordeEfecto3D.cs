@@ -136,7 +136,7 @@ namespace SymeNix.WPFControles
             // overwritten here.
             this.SetResourceReference(FrameworkElement.TagProperty,
                 new ComponentResourceKey(typeof(BordeEfecto3D), "BordeEfecto3DExpandir"));
-            this.AnimacionExpandir = (Storyboard)this.Tag;
+            this.AnimacionExpandir = ((Storyboard)this.Tag).Clone();
 
             AnimacionExpandir.Completed += new EventHandler(AnimacionExpandir_Completed);
 

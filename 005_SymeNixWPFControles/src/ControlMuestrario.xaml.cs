@@ -158,6 +158,7 @@ namespace SymeNix.WPFControles
         /// </summary>
         private void DVD_MediaFailed(object sender, WPFMediaKit.DirectShow.MediaPlayers.MediaFailedEventArgs e)
         {
+            this.Tiempo.Enabled = true;
             EjecutarAnimacion();
         }
 
@@ -166,6 +167,7 @@ namespace SymeNix.WPFControles
         /// </summary>
         private void Video_MediaFailed(object sender, ExceptionRoutedEventArgs e)
         {
+            this.Tiempo.Enabled = true;
             EjecutarAnimacion();
         }
 
@@ -200,8 +202,8 @@ namespace SymeNix.WPFControles
                 if (PosMuestrario == _Imagenes.Length) PosMuestrario = 0;
                 if (EsVideo(this._Imagenes[PosMuestrario].OriginalString))
                 {
-                    // The timer stays off for the length of the video. Video_MediaEnded turns it
-                    // back on.
+                    // The timer stays off for the length of the video. Video_MediaEnded, or a
+                    // failure to open it, turns it back on.
                     this.Tiempo.Enabled = false;
                     ActualVideo = true;
                     if (this.EsDVD(this._Imagenes[PosMuestrario].OriginalString))
@@ -329,7 +331,7 @@ namespace SymeNix.WPFControles
         private void PararAnimacionesAux()
         {
             if (this.Video.Source != null) this.Video.Stop();
-            else if (this.DVD.DvdDirectory != null) this.DVD.Stop();
+            else if (this.DVD.DvdDirectory != "") this.DVD.Stop();
             if (this.Tiempo != null) this.Tiempo.Dispose();
             // This remembers whether fades were on, so ReanudarAnimacionesAux can restore them.
             // Fades stay off while paused or stopped.
@@ -348,7 +350,7 @@ namespace SymeNix.WPFControles
         private void PausarAnimacionesAux()
         {            
             if (this.Video.Source != null) this.Video.Pause();
-            else if (this.DVD.DvdDirectory != null) this.DVD.Pause();
+            else if (this.DVD.DvdDirectory != "") this.DVD.Pause();
             AnimacionCambiaImagen.Pause();
             if (this.Tiempo != null) Tiempo.Enabled = false;
             EstadoAnimacionTransicionImagenes = EjecutarAnimacionTransicionImagenes;
@@ -369,7 +371,7 @@ namespace SymeNix.WPFControles
             // The timer restarts only for a picture; a video leaves it off until MediaEnded.
             if (Tiempo!=null && !EsVideo()) Tiempo.Enabled = true;
             if (this.Video.Source != null) this.Video.Play();
-            else if (this.DVD.DvdDirectory != null) this.DVD.Play();
+            else if (this.DVD.DvdDirectory != "") this.DVD.Play();
         }
         private EjecucionDelegado AnimacionesReanudarDelegado;
         private Storyboard AnimacionCambiaImagen;        

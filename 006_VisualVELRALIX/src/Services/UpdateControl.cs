@@ -50,6 +50,7 @@ namespace VisualVELRALIX.Services
             Servicio = ViewModelLocator.Resolver<IServicioUpdate>();
 
             DirUpdate = new DirectoryInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Update"));
+            DirUpdate.Create();
 
             //Obtengo los archivos propios
             CrearListaArchivosLocales();
@@ -161,7 +162,7 @@ namespace VisualVELRALIX.Services
                     if (!rutaArchivoModificar.StartsWith(rutaBaseUpdate, StringComparison.OrdinalIgnoreCase))
                         continue;
 
-                    using (FileStream fileX = File.OpenWrite(rutaArchivoModificar))
+                    using (FileStream fileX = File.Create(rutaArchivoModificar))
                     {
                         fileX.Write(archivo.ContenidoArchivo, 0, archivo.ContenidoArchivo.Length);
                     }

@@ -89,7 +89,7 @@ namespace VisualVELRALIX.ViewModels
             this._llegoAlFinal = false;
             this._nuevaBusqueda = true;
 
-            this.ListaItems.setItems((ICollection)servicioGetAllItems(TextoBusqueda, 0, 20));
+            this.ListaItems.setItems((ICollection)servicioGetAllItems(TextoBusqueda, 0, CantidadProductosPorLlamada));
             if (ListaItems.Count > 0)
                 CurrentItemIndice = 0;
         }

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.CommandWpf.RelayCommand;
 using VisualVELRALIX.ServicioAutentificacion;
 using VisualVELRALIX.Models;
 using System.ComponentModel;
