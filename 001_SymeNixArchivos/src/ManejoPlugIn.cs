@@ -74,7 +74,6 @@ namespace SymeNix.Archivos
             List<T> Retorno = new List<T>();
             for (int i = 0; i < Lista.Length; i++)
             {
-                string ident = Path.GetFileNameWithoutExtension(Lista[i]);
                 Assembly DllCargada;
                 try
                 {
