@@ -233,9 +233,10 @@ namespace SymeNix.WPFControles
                     if (Video.Visibility != Visibility.Hidden) this.Video.Visibility = Visibility.Hidden;
                     if (DVD.Visibility != Visibility.Hidden) this.DVD.Visibility = Visibility.Hidden;                    
                     
-                    // Clearing Source makes the parameterless EsVideo and the pause, stop and
-                    // resume paths treat the current item as a picture.
+                    // Clearing Source and DvdDirectory makes the parameterless EsVideo and the pause,
+                    // stop and resume paths treat the current item as a picture.
                     Video.Source = null;
+                    DVD.DvdDirectory = "";
                     Imagen.Source = this._SImagenes[PosMuestrario];
                 }                
                 PosMuestrario++;

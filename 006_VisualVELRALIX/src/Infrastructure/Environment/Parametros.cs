@@ -71,7 +71,7 @@ namespace VisualVELRALIX.Infrastructure.Environment
             // cannot be written.
             try
             {
-                fs = new System.IO.FileStream(rutaConf, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
+                fs = new System.IO.FileStream(rutaConf, System.IO.FileMode.Create, System.IO.FileAccess.Write);
                 sw = new System.IO.StreamWriter(fs, System.Text.Encoding.GetEncoding(437));
                 sw.WriteLine("MilisegundosEntreChequeos=" + this.MilisegundosEntreChequeos);
                 sw.WriteLine("IntentosAntesActualizar=" + this.IntentosAntesActualizar);
