@@ -49,7 +49,10 @@ namespace VisualVELRALIX.Infrastructure.Environment
             }
             catch (Exception)
             {
-                // One bad value resets all four settings to defaults and overwrites the file.
+                // One bad value resets all four settings to defaults and overwrites the file. The
+                // reading stream is closed first, so the file can be opened again for writing.
+                if (fs != null)
+                    fs.Dispose();
                 InicializarParametros();
             }
             finally
@@ -67,8 +70,8 @@ namespace VisualVELRALIX.Infrastructure.Environment
 
             System.IO.FileStream fs = null;
             System.IO.StreamWriter sw = null;
-            // Write errors are swallowed, so the in-memory defaults are still used when the file
-            // cannot be written.
+            // FileMode.Create truncates the file, so no old tail stays behind. Write errors are
+            // swallowed, so the in-memory defaults are still used when the file cannot be written.
             try
             {
                 fs = new System.IO.FileStream(rutaConf, System.IO.FileMode.Create, System.IO.FileAccess.Write);
