@@ -107,13 +107,17 @@ namespace SymeNix.Archivos
                 {
                     Archivo.Close();
                     Archivo.Dispose();  
-                    Archivo = null; 
                 }
             }
-            catch (Exception) { }
-            // Cleared so the next open rebuilds the FileInfo from the current folder and name.
-            DatosArchivo = null;
-            _ArchivoAbierto = false;
+            finally
+            {
+                // A failed close (its last flush) is raised to the caller; the file is marked
+                // closed all the same. DatosArchivo is cleared so the next open rebuilds the
+                // FileInfo from the current folder and name.
+                Archivo = null;
+                DatosArchivo = null;
+                _ArchivoAbierto = false;
+            }
         }
 
         public void setBuffer(int value)

@@ -47,7 +47,7 @@ namespace SymeNix.Archivos
 
             if (TamanoReg != 0)
             {
-                this.CantReg = (int)(DatosArchivo.Length / TamanoReg);
+                this.CantReg = (int)(Archivo.Length / TamanoReg);
                 this.Linea = new byte[this.TamanoReg];
             }
             else

@@ -27,10 +27,12 @@ namespace SymeNix.Archivos
 
         /// <summary>
         /// Lee el siguiente registro
-        /// Si es un registro vacio llama recursivamente LeerRegistro
+        /// Si es un registro vacio vuelve a leer el siguiente
         /// </summary>
         public override bool LeerRegistro()
         {
+            bool Salteo = false;
+        LeerSiguiente:
             long Pos = (RegNum - 1) * TamanoReg;
             
             if (Pos < 0) return false;
@@ -61,16 +63,17 @@ namespace SymeNix.Archivos
             if (!_TieneInfo) 
             {
                 RegNum ++;
-                // Each consecutive empty record adds one level of recursion. _TieneInfo is then
-                // left false, so SalteoRegistrosVacios reports that this read skipped records.
-                bool Retorno = LeerRegistro();
-                _TieneInfo = false;
-                return Retorno;
+                // Empty records are skipped in place, without recursion, however many follow.
+                // Salteo leaves _TieneInfo false, so SalteoRegistrosVacios reports that this read
+                // skipped records.
+                Salteo = true;
+                goto LeerSiguiente;
             }
 
             // The hook sees the filled buffer before RegNum advances.
             DeCodificar();
             RegNum ++;
+            _TieneInfo = !Salteo;
             return true;
         }
 

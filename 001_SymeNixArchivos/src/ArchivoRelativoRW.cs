@@ -95,13 +95,14 @@ namespace SymeNix.Archivos
         /// </summary>
         public override void CerrarArchivo()
         {
+            // A failed flush is raised to the caller, and the file is closed all the same.
             try
             {
                 if (Archivo != null) Archivo.Flush();
-                base.CerrarArchivo();
             }
-            catch (Exception)
+            finally
             {
+                base.CerrarArchivo();
             }
         }
         #endregion

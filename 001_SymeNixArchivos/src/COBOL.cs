@@ -79,8 +79,7 @@ namespace SymeNix.Archivos
             R += Num[1];
             if (R > 32767)
             {
-                R = 65536 - R;
-                R += 32767;
+                R -= 65536;
             }
 
             return R;

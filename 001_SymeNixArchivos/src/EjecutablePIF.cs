@@ -139,7 +139,7 @@ namespace SymeNix.Archivos
                     // Percent of the expected duration: 90 s elapsed out of 300 s gives 30. Values
                     // above 100 are reported as 100. The event is raised only when the value
                     // changes.
-                    int TiempoConvertido = Tiempo * 100 / _TotalSegundo;
+                    int TiempoConvertido = Math.Min(100, Tiempo * 100 / _TotalSegundo);
                     if (TiempoConvertido != _PorcentajeRealizado)
                     {
                         _PorcentajeRealizado = (TiempoConvertido > 100 ? 100 : TiempoConvertido);

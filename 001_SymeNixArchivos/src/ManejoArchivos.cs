@@ -21,11 +21,18 @@ namespace SymeNix.Archivos
             StreamReader SR = new StreamReader(Nombre, Encoding.GetEncoding(437));
 
             SortedList<String, String> L = new SortedList<String, string>();
-            while ((Tex = SR.ReadLine()) != null && Tex.Length > 0)
+            try
             {
-                L.Add(Tex.Substring(ColumnaOrden - 1), Tex);
+                while ((Tex = SR.ReadLine()) != null)
+                {
+                    // Una linea mas corta que la columna ordena con clave vacia. Las lineas de igual
+                    // clave quedan juntas, en el orden en que estaban en el archivo.
+                    String Clave = Tex.Length < ColumnaOrden ? "" : Tex.Substring(ColumnaOrden - 1);
+                    if (L.ContainsKey(Clave)) L[Clave] += Environment.NewLine + Tex;
+                    else L.Add(Clave, Tex);
+                }
             }
-            SR.Dispose();
+            finally { SR.Dispose(); }
             StreamWriter SW = new StreamWriter(Nombre, false, Encoding.GetEncoding(437));
 
             for (int I = 0; I < L.Count; I++) SW.WriteLine(L.Values[I]);
@@ -94,7 +101,7 @@ namespace SymeNix.Archivos
             try
             {
                 D = new DirectoryInfo(Ruta);
-                if (D.Exists && D.Attributes == FileAttributes.Directory) D.Delete(true);
+                if (D.Exists && D.Attributes.HasFlag(FileAttributes.Directory)) D.Delete(true);
             }
             catch (Exception Ex)
             {
@@ -214,7 +221,7 @@ namespace SymeNix.Archivos
                     throw new Exception("El archivo a Renombrar: " + Ruta + " no existe!!!");
 
                 String nR = F.DirectoryName + "\\" + Path.GetFileName(NuevoNombre);
-                if (Ruta == nR) return nR;
+                if (F.FullName == Path.GetFullPath(nR)) return nR;
                 if (File.Exists(nR)) File.Delete(nR);
 
                 F.MoveTo(nR);

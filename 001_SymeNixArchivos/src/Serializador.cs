@@ -27,10 +27,9 @@ namespace SymeNix.Archivos
             {
                 // Open a file and serialize the object into it in binary format.
                 IFormatter formatter = new BinaryFormatter();
-                Stream stream = new FileStream(System.IO.Path.Combine(Ruta, Archivo), FileMode.Create,
-                    FileAccess.Write, FileShare.None);
-                formatter.Serialize(stream, Objeto);
-                stream.Close();
+                using (Stream stream = new FileStream(System.IO.Path.Combine(Ruta, Archivo), FileMode.Create,
+                    FileAccess.Write, FileShare.None))
+                    formatter.Serialize(stream, Objeto);
                 MsgError = "";
                 return true;
             }

@@ -19,7 +19,7 @@ namespace SymeNix.Tests
 
     class ArchivoBinarioPrueba : ArchivoBinario
     {
-        public ArchivoBinarioPrueba(string Ruta, string Nombre, int Tamano) : base(Ruta, Nombre, Tamano) { }
+        public ArchivoBinarioPrueba(string Ruta, string Nombre, int Tamano, FileAccess Apertura = FileAccess.Read) : base(Ruta, Nombre, Tamano) { TipoApertura = Apertura; }
         public string Texto { get { return Campo(0, 4); } }
         public byte[] Bytes { get { return CampoBinario(0, 4); } }
         public bool Cero { get { return RegCeroBinario; } }
@@ -30,6 +30,19 @@ namespace SymeNix.Tests
         public ArchivoRegistros(string Ruta, string Nombre) : base(Ruta, Nombre, 8) { }
         public string Texto { get { return Campo(0, 8); } set { setCampo(value, 0, 8); } }
         public string Clave { get { return Campo(1, 7); } }
+    }
+
+    // Simula un disco lleno: el stream no puede bajar a disco lo grabado
+    class FlujoDiscoLleno : FileStream
+    {
+        public FlujoDiscoLleno(string Ruta) : base(Ruta, FileMode.Open, FileAccess.ReadWrite) { }
+        public override void Flush() { throw new IOException("No queda espacio en el disco"); }
+    }
+
+    class ArchivoDiscoLleno : ArchivoRegistros
+    {
+        public ArchivoDiscoLleno(string Ruta, string Nombre) : base(Ruta, Nombre) { }
+        public override void AbrirArchivo() { base.AbrirArchivo(); Archivo.Dispose(); Archivo = new FlujoDiscoLleno(getRutaArchivo()); }
     }
 
     // Subclase que pasa el registro a propiedades y las vuelve a grabar (Codificar/DeCodificar)
@@ -203,6 +216,14 @@ namespace SymeNix.Tests
             Assert.Throws<IOException>(() => B.Texto);
             B.Dispose();
 
+            // vaciado estando abierto no quedan registros por leer
+            File.WriteAllBytes(Ruta("vaciar.dat"), new byte[] { 65, 66, 67, 68, 69, 70, 71, 72 });
+            B = new ArchivoBinarioPrueba(Carpeta, "vaciar.dat", 4, FileAccess.ReadWrite);
+            B.AbrirArchivo();
+            Assert.True(B.BorrarContenido());
+            Assert.False(B.LeerRegistro());
+            B.Dispose();
+
             // sin tamano de registro no se puede abrir
             Assert.Throws<Exception>(() => new ArchivoBinarioPrueba(Carpeta, "bin.dat", 0).AbrirArchivo());
         }
@@ -246,6 +267,34 @@ namespace SymeNix.Tests
             Assert.Equal(new[] { "uno", "dos" }, HastaElFin);
             W.CerrarArchivo();
             Assert.Equal(16, new FileInfo(Ruta("rel.dat")).Length);
+
+            // una serie larga de registros vacios se saltea sin agotar la pila
+            File.WriteAllBytes(Ruta("vacios.dat"), new byte[8 * 100000].Concat(Encoding.ASCII.GetBytes("ultimo  ")).ToArray());
+            string Ultimo = null;
+            bool Salteo = false;
+            Thread Hilo = new Thread(() =>
+            {
+                LectorRegistros V = new LectorRegistros(Carpeta, "vacios.dat");
+                V.AbrirArchivo();
+                if (V.LeerRegistro()) Ultimo = V.Texto;
+                Salteo = V.SalteoRegistrosVacios();
+                V.CerrarArchivo();
+            }, 256 * 1024);
+            Hilo.Start();
+            Hilo.Join();
+            Assert.Equal("ultimo", Ultimo);
+            Assert.True(Salteo);
+        }
+
+        [Fact]
+        public void ArchivoRelativoRW_CerrarInformaElErrorAlBajarADiscoYCierra()
+        {
+            ArchivoDiscoLleno L = new ArchivoDiscoLleno(Carpeta, "lleno.dat");
+            L.AbrirArchivo();
+            L.Texto = "uno";
+            L.GrabarRegistro();
+            Assert.Throws<IOException>(() => L.CerrarArchivo());
+            using (new FileStream(Ruta("lleno.dat"), FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
         }
 
         // A6
@@ -302,6 +351,8 @@ namespace SymeNix.Tests
             Assert.Equal(1234, COBOL.COMP6aInt(new byte[] { 0x12, 0x34 }));
             Assert.Equal(10203L, COBOL.COMP6aLong(new byte[] { 1, 2, 3 }));
             Assert.Equal(258, COBOL.COMP1aInt(new byte[] { 1, 2 }));
+            Assert.Equal(-1, COBOL.COMP1aInt(new byte[] { 0xFF, 0xFF }));
+            Assert.Equal(-32768, COBOL.COMP1aInt(new byte[] { 0x80, 0 }));
             Assert.Throws<Exception>(() => COBOL.COMP1aInt(new byte[] { 1, 2, 3 }));
             Assert.Equal(123, COBOL.COMP3aInt(new byte[] { 0x12, 0x3C }));
             Assert.Equal(-123, COBOL.COMP3aInt(new byte[] { 0x12, 0x3D }));
@@ -314,6 +365,10 @@ namespace SymeNix.Tests
             Escribir("lista.txt", "3c\n1a\n2b\n");
             ManejoArchivos.OrdenarArchivoTexto(Ruta("lista.txt"), 2);
             Assert.Equal(new[] { "1a", "2b", "3c" }, File.ReadAllLines(Ruta("lista.txt"), CP437));
+            // una linea vacia en el medio, claves repetidas y una linea mas corta que la columna
+            Escribir("lista.txt", "3c\n1a\n\n2b\n4a\n");
+            ManejoArchivos.OrdenarArchivoTexto(Ruta("lista.txt"), 2);
+            Assert.Equal(new[] { "", "1a", "4a", "2b", "3c" }, File.ReadAllLines(Ruta("lista.txt"), CP437));
 
             Escribir("texto.txt", "año canción");
             ManejoArchivos.ConvertirArchivo(Ruta("texto.txt"), true);
@@ -342,6 +397,9 @@ namespace SymeNix.Tests
             Assert.False(File.Exists(Ruta("b.txt")));
             Assert.Equal(Ruta("noexiste.txt"), ManejoArchivos.RenombrarArchivo(Ruta("noexiste.txt"), "d.txt", true));
             Assert.Throws<Exception>(() => ManejoArchivos.RenombrarArchivo(Ruta("noexiste.txt"), "d.txt"));
+            // renombrar al mismo nombre, dado por una ruta que no es la completa, deja el archivo
+            ManejoArchivos.RenombrarArchivo(Path.Combine(Carpeta, ".", "c.txt"), "c.txt");
+            Assert.True(File.Exists(Renombrado));
 
             File.Delete(Copia);
             string Movido = ManejoArchivos.MoverArchivoACarpeta(Ruta("a.txt"), Destino);
@@ -353,6 +411,9 @@ namespace SymeNix.Tests
             Assert.False(File.Exists(Renombrado));
             ManejoArchivos.EliminarCarpeta(Destino, false);
             Assert.False(Directory.Exists(Destino));
+            Directory.CreateDirectory(Ruta(".oculta"));   // una carpeta con otro atributo ademas de Directory
+            ManejoArchivos.EliminarCarpeta(Ruta(".oculta"), false);
+            Assert.False(Directory.Exists(Ruta(".oculta")));
 
             Assert.Equal("a-b c d e", ManejoArchivos.FiltrarCaracteresInvalidosEnNombreArchivo("a/b:c?d*e"));
             // sin unidades SUBST la ruta vuelve como esta
