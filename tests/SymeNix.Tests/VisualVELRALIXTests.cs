@@ -1,12 +1,20 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
+using System.ServiceModel;
+using System.Threading;
+using System.Timers;
 using VisualVELRALIX.Infrastructure.Environment;
 using VisualVELRALIX.Models;
+using VisualVELRALIX.Services;
+using VisualVELRALIX.ServicioAutentificacion;
 using Xunit;
 
 namespace SymeNix.Tests
 {
+    class PingSinRed : IPing { public IPStatus Send(string Uri) { return IPStatus.TimedOut; } }
+
     // La logica de VisualVELRALIX que corre sin WPF
     public class VisualVELRALIXTests : CarpetaTemporal
     {
@@ -25,6 +33,25 @@ namespace SymeNix.Tests
             Assert.Equal(new[] { "a.exe", "b.dll" }, Lista.Select(C => C.ToString()));
 
             Assert.Throws<IOException>(() => new ChecksumArchivo(Ruta("falta.dll")));
+        }
+
+        [Fact]
+        public void ConexionServicio_SigueChequeandoAunqueFalleQuienEscucha()
+        {
+            // Un servicio que no contesta y sin red: cada chequeo da Desconectado
+            AutorizacionUsuariosClient Cliente = new AutorizacionUsuariosClient(new BasicHttpBinding(), new EndpointAddress("http://127.0.0.1:1/"));
+            ConexionServicio Conexion = new ConexionServicio(Cliente, new Tiempo(), new PingSinRed());
+            Conexion.MilisegundosDeEsperaEntreChequeos = 50;
+            int Avisos = 0;
+            ManualResetEvent Segundo = new ManualResetEvent(false);
+            Conexion.ConexionCambio += Estado =>
+            {
+                if (Interlocked.Increment(ref Avisos) == 2) Segundo.Set();
+                throw new InvalidOperationException("quien escucha falla");
+            };
+            Conexion.ComenzarChequeoDeConexion();
+            try { Assert.True(Segundo.WaitOne(20000)); }
+            finally { Conexion.Dispose(); }
         }
 
         // V13

@@ -85,8 +85,8 @@ namespace VisualVELRALIX.Services
             // Cancelar must start false so the first Elapsed restarts the timer.
             Cancelar = false;
             this.UsuarioServicio = UsuarioServicio;
-            ((ClientBase<IAutorizacionUsuarios>)this.UsuarioServicio).ClientCredentials.UserName.UserName = "test";
-            ((ClientBase<IAutorizacionUsuarios>)this.UsuarioServicio).ClientCredentials.UserName.Password = "test";
+            ((ClientBase<IAutorizacionUsuarios>)this.UsuarioServicio).ClientCredentials.UserName.UserName = System.Configuration.ConfigurationManager.AppSettings["UsuarioServicio"];
+            ((ClientBase<IAutorizacionUsuarios>)this.UsuarioServicio).ClientCredentials.UserName.Password = System.Configuration.ConfigurationManager.AppSettings["ContrasenaServicio"];
             this.TiempoChequeo = TiempoChequeo;
             this.Ping = Ping;
             // With AutoReset false the timer fires once per Start; the handler restarts it, so
@@ -121,9 +121,10 @@ namespace VisualVELRALIX.Services
             // Stopped while checking, so the ping and service call, which may block, do not run
             // twice at once.
             TiempoChequeo.Stop();
-            ChequearConexion();
             // Cancelar is read after the check, so a Dispose during a check prevents the restart.
-            if (!Cancelar) TiempoChequeo.Start();
+            // The restart runs even when a ConexionCambio handler throws.
+            try { ChequearConexion(); }
+            finally { if (!Cancelar) TiempoChequeo.Start(); }
         }
 
         /// <summary>

@@ -101,6 +101,8 @@ namespace VisualVELRALIX.ViewModels
         private void MasItemsTermino(object e)
         {
             var listaNueva = ((ICollection)e);
+            // Los items de una carga empezada antes de una busqueda nueva no son de su resultado
+            if (_nuevaBusqueda) { _buscando = false; return; }
             if (listaNueva.Count == 0)
                 _llegoAlFinal = true;
             else

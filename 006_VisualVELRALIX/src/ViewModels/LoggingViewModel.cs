@@ -64,8 +64,9 @@ namespace VisualVELRALIX.ViewModels
             //Sin usuario al instanciar el viewmodel
             DetalleUsuario = LoggingViewModel.SinUsuario;
 
-            Usuario.Usuario = "admin";
-            Usuario.Contrasena = "<password>";
+            //El panel de inicio de sesion comienza vacio
+            Usuario.Usuario = "";
+            Usuario.Contrasena = "";
         }
 
         /// <summary>

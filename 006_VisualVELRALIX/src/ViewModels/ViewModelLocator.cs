@@ -218,8 +218,8 @@ namespace VisualVELRALIX.ViewModels
                     // only outside design mode. Credentials have to be set before the first call
                     // opens the channel.
                     ILongRunningProcessServicio lrps = Resolver<ILongRunningProcessServicio>();
-                    ((ClientBase<ILongRunningProcessServicio>)lrps).ClientCredentials.UserName.UserName = "test";
-                    ((ClientBase<ILongRunningProcessServicio>)lrps).ClientCredentials.UserName.Password = "test";
+                    ((ClientBase<ILongRunningProcessServicio>)lrps).ClientCredentials.UserName.UserName = System.Configuration.ConfigurationManager.AppSettings["UsuarioServicio"];
+                    ((ClientBase<ILongRunningProcessServicio>)lrps).ClientCredentials.UserName.Password = System.Configuration.ConfigurationManager.AppSettings["ContrasenaServicio"];
                     // If starting the update or long-running service throws, the exception is
                     // ignored and start-up carries on.
                     lrps.IniciarServicio();

@@ -125,6 +125,9 @@ namespace VisualVELRALIX.Views
                     var observableCollection = source as INotifyCollectionChanged;
                     // Only observable sources get these handlers, so any other source is animated
                     // only at load.
+                    // Removed first, so a control loaded again does not get them twice.
+                    AssociatedObject.ItemContainerGenerator.ItemsChanged -= ItemContainerGenerator_ItemsChanged;
+                    AssociatedObject.ItemContainerGenerator.StatusChanged -= ItemContainerGenerator_StatusChanged;
                     AssociatedObject.ItemContainerGenerator.ItemsChanged += ItemContainerGenerator_ItemsChanged;
                     AssociatedObject.ItemContainerGenerator.StatusChanged += ItemContainerGenerator_StatusChanged;
                 }
@@ -155,7 +158,9 @@ namespace VisualVELRALIX.Views
                     PrepararItemParaEfectoInsercion((FrameworkElement)AssociatedObject.ItemContainerGenerator.ContainerFromIndex(e.Position.Index + e.Position.Offset));
 
             else if (e.Action == NotifyCollectionChangedAction.Remove)
-                listaElementos.RemoveAt(e.Position.Index + e.Position.Offset);
+                // Drops the elements whose container is gone; listaElementos holds only Control
+                // children, in the order they were prepared, so the item index does not match it.
+                listaElementos.RemoveAll(x => AssociatedObject.ItemContainerGenerator.IndexFromContainer(VisualTreeHelper.GetParent(x)) < 0);
 
             else if (e.Action == NotifyCollectionChangedAction.Reset)
             {
@@ -218,7 +223,7 @@ namespace VisualVELRALIX.Views
                 listaElementos.Add(child);
 
                 //Si se usa un ControlTemplate, se fija si tiene el efecto de repetitividad
-                foreach (string keyResource in child.Template.Resources.Keys)                
+                foreach (string keyResource in child.Template.Resources.Keys.OfType<string>())
                     if (keyResource.Contains("Repeticion"))
                     {
                         // The first key containing "Repeticion" wins. The loop stops there even
@@ -314,7 +319,7 @@ namespace VisualVELRALIX.Views
             FrameworkElement elemento = null;
 
             //Si se termino la cola de animación y termino el efecto repetitivo termina todo:
-            if (posActual == AssociatedObject.Items.Count)
+            if (posActual >= listaElementos.Count)
             {
                 AnimandoRepeticion = false;
                 _timer.Stop();

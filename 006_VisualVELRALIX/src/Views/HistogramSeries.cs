@@ -30,7 +30,8 @@ namespace VisualVELRALIX.Views
 
             // Example: a category spanning 0 to 60 shared by 3 column series gives a width of 20.
             var adjustedLength = length / SeriesCount;
-            var factorItemActual = 0;
+            // Position of this series among them, so each one's columns sit beside the others'.
+            var factorItemActual = seriesColumn.ToList().IndexOf(this);
             var offset = factorItemActual * System.Math.Round(adjustedLength);
             var left = categoryCenter + offset;
             var leftround = System.Math.Round(left);

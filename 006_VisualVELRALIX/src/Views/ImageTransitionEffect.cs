@@ -91,17 +91,18 @@ namespace VisualVELRALIX.Views
         {
             foreach (string s in Imagenes)
             {
-                BitmapImage srcLocal = new BitmapImage();
-                srcLocal.BeginInit();
-                srcLocal.UriSource = new Uri(s);
-                // OnLoad decodes the whole file during EndInit, so the file is not kept open.
-                // Freeze makes the bitmap read-only.
-                srcLocal.CacheOption = BitmapCacheOption.OnLoad;
-                srcLocal.CreateOptions = BitmapCreateOptions.None;
-                srcLocal.EndInit();
-                srcLocal.Freeze();
+                // A file that cannot be read or decoded is skipped.
                 try
                 {
+                    BitmapImage srcLocal = new BitmapImage();
+                    srcLocal.BeginInit();
+                    srcLocal.UriSource = new Uri(s);
+                    // OnLoad decodes the whole file during EndInit, so the file is not kept open.
+                    // Freeze makes the bitmap read-only.
+                    srcLocal.CacheOption = BitmapCacheOption.OnLoad;
+                    srcLocal.CreateOptions = BitmapCreateOptions.None;
+                    srcLocal.EndInit();
+                    srcLocal.Freeze();
                     ListaImagenes.Add(srcLocal);
                 }
                 catch (Exception)

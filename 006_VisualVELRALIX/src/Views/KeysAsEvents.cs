@@ -76,8 +76,9 @@ namespace VisualVELRALIX.Views
                                 but.Command.Execute(but.CommandParameter);
                     }
                     source.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
-                    // Enter is left unhandled so it keeps routing to other handlers.
-                    e.Handled = false;
+                    // Enter is left unhandled so it keeps routing to other handlers, except on a
+                    // Button, whose own Enter handling would click it and run its command again.
+                    e.Handled = source is Button;
                 }
 
             }

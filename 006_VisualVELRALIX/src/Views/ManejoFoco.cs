@@ -28,8 +28,9 @@ namespace VisualVELRALIX.Views
 
         private static void MoveFocusOnClicChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            if (e.OldValue is ButtonBase)
-                (e.OldValue as ButtonBase).Click -= _this_Click;
+            // Removed first, so setting false unhooks the button and true never hooks it twice.
+            if (d is ButtonBase)
+                (d as ButtonBase).Click -= _this_Click;
             // Only ButtonBase targets are wired. On any other element the property has no effect.
             ButtonBase _this = d as ButtonBase;
             if (_this == null)

@@ -187,7 +187,9 @@ namespace VisualVELRALIX.Views
                 else
                 {
                     hostedContentModel.CerroRealmente = true;
-                    hostedContentModel.Close();
+                    // An explicit close also takes the window off the stack, so activating the host
+                    // window does not reopen it.
+                    hostedContentModel.Deque();
                 }
             }
             else
@@ -195,7 +197,7 @@ namespace VisualVELRALIX.Views
                 if (flag)
                 {
                     hostedContentModel.isOpenCache = flag;
-                    hostedContentModel.IsOpen = !flag;
+                    hostedContentModel.isOpen = !flag;
                 }
             }
         }
@@ -254,7 +256,8 @@ namespace VisualVELRALIX.Views
         }
 
         /// <summary>
-        /// Walks up the logical parents to the element whose parent is a Window. It stays null if
+        /// Walks up from this control through the logical parents to the element whose parent is a
+        /// Window, which is this control when it is the window's content. It stays null if
         /// there is none, and is found only once for all instances.
         /// </summary>
         private void EnsureRootElement()
@@ -262,7 +265,7 @@ namespace VisualVELRALIX.Views
             if (rootElement != null) return;
 
             //look for the topmost container and look for its parent to get to the root element
-            rootElement = Parent as FrameworkElement;
+            rootElement = this;
 
             while (rootElement != null)
             {

@@ -54,18 +54,20 @@ namespace VisualVELRALIX.Views
 
                 dataGrid.Focus();
 
-                // Needs at least one column. With no selection, the cell's item is null.
-                dataGrid.CurrentCell = new DataGridCellInfo(dataGrid.SelectedItem, dataGrid.Columns[0]);
+                // Only when a column exists (generated columns may not be yet). With no selection,
+                // the cell's item is null.
+                if (dataGrid.Columns.Count > 0)
+                    dataGrid.CurrentCell = new DataGridCellInfo(dataGrid.SelectedItem, dataGrid.Columns[0]);
             }
             else if (element is Button)
             {
                 if (AceptaBoton)
                 {
                     Button boton = element as Button;
-                    // Space down, Space up, then Click, mirroring a keyboard press on the button.
+                    // Space down, then Space up, mirroring a keyboard press on the button. Its own
+                    // key handling raises Click and runs its command on the key up.
                     boton.RaiseEvent(new KeyEventArgs(Keyboard.PrimaryDevice, Keyboard.PrimaryDevice.ActiveSource, 0, Key.Space) { RoutedEvent = Keyboard.KeyDownEvent, Source = boton });
                     boton.RaiseEvent(new KeyEventArgs(Keyboard.PrimaryDevice, Keyboard.PrimaryDevice.ActiveSource, 0, Key.Space) { RoutedEvent = Keyboard.KeyUpEvent, Source = boton });
-                    boton.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
                 }
             }
             else if (element is ItemsControl)

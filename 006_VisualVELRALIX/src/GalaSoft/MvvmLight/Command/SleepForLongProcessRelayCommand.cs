@@ -55,7 +55,7 @@ namespace GalaSoft.MvvmLight.Command
                         // Invoke blocks the polling thread until the UI callback returns.
                         DispatcherHelper.UIDispatcher.Invoke(Avisar, procesoLargo);
 
-                        if (e.Cancel)
+                        if (e.Cancel || _worker.CancellationPending)
                         {
                             break;
                         }

@@ -72,9 +72,8 @@ namespace GalaSoft.MvvmLight.Command
                                     try
                                     {
 
-                                        // The loop ends only when the action sets e.Cancel.
-                                        // Cancel() only raises CancellationPending, so the action
-                                        // has to check it and set e.Cancel.
+                                        // The loop ends when the action sets e.Cancel or, after
+                                        // the current pass, when Cancel() was called.
                                         while (true)
                                         {
                                             //La logica para ejecutar
@@ -83,7 +82,7 @@ namespace GalaSoft.MvvmLight.Command
                                             if (avisar != null)
                                                 DispatcherHelper.UIDispatcher.Invoke(avisar, e);
                                             //Si llega el worker background con la señal cancelar, finalizo la secuencia, por fin!
-                                            if (e.Cancel)
+                                            if (e.Cancel || _worker.CancellationPending)
                                             {
                                                 // The UI is notified before this check, so the last
                                                 // pass is still reported.
@@ -178,11 +177,12 @@ namespace GalaSoft.MvvmLight.Command
         #region methods
 
         /// <summary>
-        /// Only requests cancellation. A running pass finishes first, and the loop stops only once
-        /// the action sets e.Cancel.
+        /// Only requests cancellation. A running pass finishes first, and the loop stops before the
+        /// next one.
         /// </summary>
         public void Cancel()
         {
+            _worker.WorkerSupportsCancellation = true;
             if (_worker.IsBusy)
                 _worker.CancelAsync();
         }
