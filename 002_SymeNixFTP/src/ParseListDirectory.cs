@@ -21,9 +21,10 @@ namespace SymeNix.FTP
         }
 
         /// <summary>
-        /// One style is picked from the first recognisable line and used for every line. Blank
-        /// lines are skipped, the "." and ".." entries are dropped, and an unknown style gives an
-        /// empty list.
+        /// One style is picked from the first recognisable line and used for every line. Lines
+        /// that are not entries of that style, such as blank lines or the "total" line of a Unix
+        /// listing, are skipped, the "." and ".." entries are dropped, and an unknown style gives
+        /// an empty list.
         /// </summary>
         public List<ArchivoFTP> GetList(string datastring, string Directorio)
         {
@@ -34,7 +35,7 @@ namespace SymeNix.FTP
             FileListStyle _directoryListStyle = GuessFileListStyle(dataRecords);
             foreach (string s in dataRecords)
             {
-                if (_directoryListStyle != FileListStyle.Unknown && s != "")
+                if (_directoryListStyle != FileListStyle.Unknown && GuessFileListStyle(new string[] { s }) == _directoryListStyle)
                 {
                     ArchivoFTP f = null;
                     switch (_directoryListStyle)

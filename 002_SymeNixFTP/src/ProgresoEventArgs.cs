@@ -304,7 +304,7 @@ namespace SymeNix.FTP
                 // e.g. 3,725 s gives 1 h 2 m 5 s.
                 int Horas = (int)(lTiempoRestanteEnSegundos / 3600);
                 if (Horas > 0)
-                    lTiempoRestanteEnSegundos -= Horas * 3600;
+                    lTiempoRestanteEnSegundos -= Horas * 3600L;
 
                 int Minutos = (int)(lTiempoRestanteEnSegundos / 60);
                 if (Minutos > 0)

@@ -63,10 +63,11 @@ public class DHAFTPUploader
 		{
 			if (request != null)
 			{
-				request.Abort();
-				// The flag is set only after Abort returns, and only if a request exists, so
-				// cancelling before any upload has started has no effect.
+				// The flag is set before Abort, so the errors the abort causes are already seen as
+				// a cancel. Only if a request exists, so cancelling before any upload has started
+				// has no effect.
 				CanceloSubida = true;
+				request.Abort();
 			}
 		}
 		catch (Exception err)
@@ -141,6 +142,7 @@ public class DHAFTPUploader
 
 		//el stream de la request
 		Stream requestStream = null;
+		FileStream fileStream = null;
 		try
 		{
 			//end the asynchronous call
@@ -151,7 +153,7 @@ public class DHAFTPUploader
 			int n = 0;
 
 			//Open the file for reading.
-			FileStream fileStream = File.OpenRead(this._Archivo);
+			fileStream = File.OpenRead(this._Archivo);
 
 			//Crear el evento de Progreso
 			ProgresoEventArgs e = new ProgresoEventArgs(fileStream.Length, "Subiendo: ", 0);
@@ -205,12 +207,22 @@ public class DHAFTPUploader
 			// A RequestCanceled caused by the watchdog after a full send still goes on to fetch
 			// the server response. Any other WebException ends the upload with that error.
 			if (wex.Status == WebExceptionStatus.RequestCanceled && this.SubioOK)
+			{
 				//se abortó el stream normalmente gracias a que la data estaba enviada
-				this.request.BeginGetResponse(new AsyncCallback(this.EndGetResponseCallback), this);
+				try { this.request.BeginGetResponse(new AsyncCallback(this.EndGetResponseCallback), this); }
+				catch (WebException)
+				{
+					// The aborted request may refuse to give a response; the whole file was sent,
+					// so it ends as EndGetResponseCallback ends an aborted request.
+					if (!this.CanceloSubida && FinalizoSubidaFTP != null)
+						FinalizoSubidaFTP(null, new ProgresoEventArgs(0, "Termino la Subida Correctamente del Archivo: " 
+							+ _ArchivoFTP, 100));
+				}
+			}
 			else
 			{
-				//retornar
-				if (FinalizoSubidaFTP != null)	//Validar si el Objeto Invoca esta en Null
+				//retornar, salvo que se haya cancelado la subida
+				if (!this.CanceloSubida && FinalizoSubidaFTP != null)	//Validar si el Objeto Invoca esta en Null
 					FinalizoSubidaFTP(null, new ProgresoEventArgs(0, wex));
 			}
 		}
@@ -224,6 +236,11 @@ public class DHAFTPUploader
 				if (FinalizoSubidaFTP != null)	//Validar si el Objeto Invoca esta en Null
 					FinalizoSubidaFTP(null, new ProgresoEventArgs(0, err));
 			}
+		}
+		finally
+		{
+			// El archivo local se cierra tambien cuando falla la escritura
+			if (fileStream != null) fileStream.Close();
 		}
 	}
             
@@ -258,19 +275,19 @@ public class DHAFTPUploader
 		}
 		catch (Exception err)
 		{
-			//Mostrar la excepción solamente si no subio correctamente todo el archivo
-			//sino no lo mostrará aunque haya subido correctamente
-			if (this.SubioOK)
+			//Mostrar la excepción salvo que se haya enviado todo el archivo y la petición se haya
+			//abortado (el corte del hilo de cierre); un rechazo del servidor se muestra siempre
+			if (this.SubioOK && err is WebException && ((WebException)err).Status == WebExceptionStatus.RequestCanceled)
 			{
 				//ejecutar el evento de termino
 				if (FinalizoSubidaFTP != null)	//Validar si el Objeto Invoca esta en Null
 					FinalizoSubidaFTP(null, new ProgresoEventArgs(0, "Termino la Subida Correctamente del Archivo: " 
 						+ _ArchivoFTP, 100));
 			}
-			else
+			else if (!this.CanceloSubida)
 			{  
 				// OperationException is set only on this path. Errors reported from
-				// EndGetStreamCallback leave it untouched.
+				// EndGetStreamCallback leave it untouched. A cancelled upload is not reported.
 				this.operationException = err;
 				if (FinalizoSubidaFTP != null)	//Validar si el Objeto Invoca esta en Null
 					FinalizoSubidaFTP(null, new ProgresoEventArgs(0, err));

@@ -69,6 +69,32 @@ namespace SymeNix.Tests
             Assert.False(File.Exists(Path.Combine(Servidor.Carpeta, "malo.bin")));
         }
 
+        [Fact]
+        public void DHAFTPUploader_CanceladaNoAvisaElFin()
+        {
+            File.WriteAllBytes(Ruta("grande.bin"), Datos(20000000));
+            DHAFTPUploader U = new DHAFTPUploader();
+            U.Claves = Servidor.Claves;
+            ManualResetEvent Termino = new ManualResetEvent(false);
+            U.FinalizoSubidaFTP += (S, E) => Termino.Set();
+            U.ProgresoMovimientoFTP += (S, E) => U.CancelarAsync();
+            U.SubirArchivoAsync(Ruta("grande.bin"), Servidor.Direccion + "cancelado.bin");
+            Assert.False(Termino.WaitOne(3000));
+        }
+
+        [Fact]
+        public void DHAFTPUploader_SiSeCortaLaConexionAvisaElErrorYCierraElArchivo()
+        {
+            File.WriteAllBytes(Ruta("grande.bin"), Datos(50000000));
+            ServidorFTP Propio = new ServidorFTP();
+            DHAFTPUploader U = new DHAFTPUploader();
+            U.Claves = Propio.Claves;
+            U.ProgresoMovimientoFTP += (S, E) => Propio.Dispose();
+            ProgresoEventArgs Fin = Subir(U, Ruta("grande.bin"), Propio.Direccion + "cortado.bin");
+            Assert.Equal(ProgresoEventArgs.E_TipoMensaje.Error, Fin.TipoMensaje);
+            using (new FileStream(Ruta("grande.bin"), FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+        }
+
         // F2
         [Fact]
         public void EnumerarDirectorio_ListaArchivosYCarpetas()
@@ -113,6 +139,8 @@ namespace SymeNix.Tests
             Assert.Equal("datos.txt", U.Single().Nombre);
             Assert.Equal(new DateTime(2002, 11, 25), U[0].Fecha);
 
+            // la linea de resumen de un listado Unix no es una entrada
+            Assert.Equal("datos.txt", P.GetList("total 8\r\n-rw-r--r--   1 owner    group             512 Nov 25  2002 datos.txt\r\n", "/").Single().Nombre);
             Assert.Empty(P.GetList("total 0\nalgo que no es un listado\n", "/"));
         }
 
