@@ -6,8 +6,7 @@ namespace SymeNix.PaginaWeb
     /// <summary>
     /// Holds update items in a sorted list keyed by item; the bool value marks whether the item has
     /// already been taken (true) or is still waiting (false). Most members lock LockItems, but
-    /// Cantidad, ListaDeItems, PonerEnErrorTodosItems and VaciarItems read or change the list
-    /// without it.
+    /// Cantidad and ListaDeItems read the list without it.
     /// </summary>
     public class ContenedorItems : IDisposable
     {
@@ -58,9 +57,9 @@ namespace SymeNix.PaginaWeb
         }
 
         /// <summary>
-        /// Adds the item only if no equal item exists; a duplicate is ignored silently. New items
-        /// start marked as taken (true), so ConsumirItem never returns them until DevolverItem is
-        /// called.
+        /// Adds the item only if no equal item exists; a duplicate is ignored silently. The item
+        /// starts untaken (false), so ConsumirItem can hand it out, as with the other AgregarItem
+        /// overloads.
         /// </summary>
         public void AgregarItem(ItemActualizacion Item)
         {
@@ -68,7 +67,7 @@ namespace SymeNix.PaginaWeb
             {
                 if (this.YaExisteItem(Item) == null)
                 {
-                    ListaAct.Add(Item, true);
+                    ListaAct.Add(Item, false);
                     if (_Pagina != null)
                         Item.EstadoItemCambio += new ItemActualizacion.EstadoItemCambioDelegate(Item_EstadoItemCambio);
                 }
@@ -234,15 +233,19 @@ namespace SymeNix.PaginaWeb
         }
 
         /// <summary>
-        /// Sets every item's state to Error without taking LockItems.
+        /// Sets every item's state to Error, holding LockItems so no other thread changes the list
+        /// meanwhile.
         /// </summary>
         public void PonerEnErrorTodosItems()
         {
-            if (ListaAct.Count > 0)
+            lock (this.LockItems)
             {
-                IEnumerator<KeyValuePair<ItemActualizacion, bool>> Lista = ListaAct.GetEnumerator();
-                while (Lista.MoveNext())
-                    Lista.Current.Key.Estado = ItemActualizacion.E_TipoEstado.Error;
+                if (ListaAct.Count > 0)
+                {
+                    IEnumerator<KeyValuePair<ItemActualizacion, bool>> Lista = ListaAct.GetEnumerator();
+                    while (Lista.MoveNext())
+                        Lista.Current.Key.Estado = ItemActualizacion.E_TipoEstado.Error;
+                }
             }
         }
 
@@ -317,23 +320,22 @@ namespace SymeNix.PaginaWeb
         /// </summary>
         public void VaciarItems()
         {
+            lock (this.LockItems)
+            {
+                IList<ItemActualizacion> ListaITems = ListaAct.Keys;
+                Int32 Cantidad = ListaITems.Count;
+                for (Int32 x = 0; x < Cantidad; x++)
 
-            IList<ItemActualizacion> ListaITems = ListaAct.Keys;
-            Int32 Cantidad = ListaITems.Count;
-            for (Int32 x = 0; x < Cantidad; x++)
+                    try
+                    {
+                        ListaITems[x].Dispose();
+                    }
+                    catch (Exception)
+                    {
+                    }
 
-                try
-                {
-                    ListaITems[x].Dispose();
-                }
-                catch (Exception)
-                {
-                }
-
-            ListaAct.Clear();
-
-
-
+                ListaAct.Clear();
+            }
         }
     }
 }

@@ -54,12 +54,14 @@ namespace SymeNix.PaginaWeb
             else
             {
                 this._Estado = E_ConexionPaginaWeb.Con_Error;
-                // For an error that is neither a WebException nor an FTPException, the initial
-                // message is kept and the exception text is appended to it.
+                // For an error that is neither a WebException nor an FTPException, the message
+                // starts with the exception's type name.
                 if (Ex is WebException)
                     this._Mensaje = (Ex as WebException).Status.ToString();
                 else if (Ex is FTPException)
                     this._Mensaje = (Ex as FTPException).TipoError.ToString();
+                else
+                    this._Mensaje = Ex.GetType().Name;
             }
 
             if (Ex != null)

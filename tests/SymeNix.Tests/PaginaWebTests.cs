@@ -29,16 +29,26 @@ namespace SymeNix.Tests
             Assert.Null(C.ConsumirItem());
             Assert.False(C.HayItems);
 
-            // los agregados consumidos o como objeto solo salen despues de DevolverItem
+            // los agregados consumidos solo salen despues de DevolverItem; uno agregado como objeto queda disponible
             ItemActualizacion D = C.AgregarItemYConsumirlo("/d", "De", "26/12/2026", "D", null);
             ItemActualizacion E = new ItemActualizacion(null, "http://sitio/e", "E", DateTime.Now, "");
             C.AgregarItem(E);
             Assert.Equal("http://sitio/e", E.IdentificacionUnica);
+            Assert.Same(E, C.ConsumirItem());
             Assert.Null(C.ConsumirItem());
-            C.DevolverItem(E);
             C.DevolverItem(D);
             Assert.Same(D, C.ConsumirItem());
-            Assert.Same(E, C.ConsumirItem());
+        }
+
+        [Fact]
+        public void ContenedorItems_PonerEnErrorMientrasOtroHiloAgrega()
+        {
+            ContenedorItems C = new ManejoPagina("sitio.local").Items;
+            C.AgregarItem("/0", "0", DateTime.Today, "0", null);
+            Thread Agrega = new Thread(() => { for (int I = 1; I < 1000; I++) C.AgregarItem("/" + I, "I", DateTime.Today, I.ToString(), null); });
+            Agrega.Start();
+            while (Agrega.IsAlive) C.PonerEnErrorTodosItems();
+            Assert.Equal(1000, C.Cantidad);
         }
 
         [Fact]
