@@ -159,6 +159,9 @@ namespace SymeNix.WPFControles
             (GeometryModel3D)(Templito.FindName("BE3D_Model", this));
             this.Puerto3D =
                 (Viewport3D)(Templito.FindName("BE3D_viewport3D", this));
+            // Removed first, so loading again does not hook it twice.
+            this.Puerto3D.SizeChanged -=
+                        new System.Windows.SizeChangedEventHandler(Puerto3D_SizeChanged);
             this.Puerto3D.SizeChanged +=
                         new System.Windows.SizeChangedEventHandler(Puerto3D_SizeChanged);
 

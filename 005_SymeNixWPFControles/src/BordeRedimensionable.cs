@@ -200,10 +200,10 @@ namespace SymeNix.WPFControles
 
         private void BordeAnimadoInt_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            // OverrideCursor applies to the whole application, so it has to be reset when the
-            // pointer leaves, or the resize cursor stays everywhere.
-            if (Mouse.OverrideCursor != Cursors.Arrow)
-                Mouse.OverrideCursor = Cursors.Arrow;
+            // OverrideCursor applies to the whole application, so it has to be cleared when the
+            // pointer leaves, or the resize cursor stays everywhere; null gives each control its own.
+            if (Mouse.OverrideCursor != null)
+                Mouse.OverrideCursor = null;
         }
 
         private void BordeAnimadoInt_MouseMove(object sender, System.Windows.Input.MouseEventArgs e)
@@ -244,10 +244,10 @@ namespace SymeNix.WPFControles
             {
                 if (PosicionMouseTamano == E_PosicionMouseTamano.Izquierda)
                 {
-                    // For left and top, Centro stays at the press point, so the offset is measured
-                    // from there. Right and bottom advance Centro each move. No size goes below
-                    // 100.
+                    // Every edge advances Centro each move, so only the movement since the last
+                    // event is added to the size already reached. No size goes below 100.
                     double Nuevo = this.ActualWidth + (Centro.X - Mover.X);
+                    Centro.X = Mover.X;
                     if (Nuevo < 100) Nuevo = 100;
 
                     this.Width = Nuevo;
@@ -267,6 +267,7 @@ namespace SymeNix.WPFControles
                 else if (PosicionMouseTamano == E_PosicionMouseTamano.Arriba)
                 {
                     double Nuevo = this.ActualHeight + (Centro.Y - Mover.Y);
+                    Centro.Y = Mover.Y;
                     if (Nuevo < 100) Nuevo = 100;
 
                     this.Height = Nuevo;
@@ -307,6 +308,7 @@ namespace SymeNix.WPFControles
             double DerechaX = Math.Abs(BordeAnimadoInt.ActualWidth - Centro.X);
             double AbajoY = Math.Abs(BordeAnimadoInt.ActualHeight - Centro.Y);
 
+            // A press away from every edge resizes nothing, whatever edge was used before.
             if (Centro.X <= 10)
                 PosicionMouseTamano = E_PosicionMouseTamano.Izquierda;
             else if (DerechaX <= 10)
@@ -315,6 +317,8 @@ namespace SymeNix.WPFControles
                 PosicionMouseTamano = E_PosicionMouseTamano.Arriba;
             else if (AbajoY <= 10)
                 PosicionMouseTamano = E_PosicionMouseTamano.Abajo;
+            else
+                PosicionMouseTamano = E_PosicionMouseTamano.Ninguna;
 
             if (PosicionMouseTamano == E_PosicionMouseTamano.Abajo ||
                 PosicionMouseTamano == E_PosicionMouseTamano.Arriba)
@@ -332,8 +336,8 @@ namespace SymeNix.WPFControles
         private void ControlInt_MouseEnter(object sender, MouseEventArgs e)
         {
             // The content is dragged, never resized, so any edge cursor is cleared on entering it.
-            if (Mouse.OverrideCursor != Cursors.Arrow)
-                Mouse.OverrideCursor = Cursors.Arrow;
+            if (Mouse.OverrideCursor != null)
+                Mouse.OverrideCursor = null;
         }
 
         private void ControlInt_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

@@ -132,9 +132,11 @@ namespace SymeNix.WPFControles
                 }
                 if (Tiempo != null) Tiempo.Enabled = false;
             }
-            // If a timer already exists, only its interval is updated. Only the first call hooks
-            // Elapsed and shows the first item at once instead of waiting a whole interval.
+            // If a running timer already exists, only its interval is updated. A timer left off,
+            // such as the one a single video creates without Elapsed, is replaced. Only a new timer
+            // hooks Elapsed and shows the first item at once instead of waiting a whole interval.
             if (_Imagenes.Length > 1) {
+                if (this.Tiempo != null && !this.Tiempo.Enabled) { this.Tiempo.Dispose(); this.Tiempo = null; }
                 if (this.Tiempo != null && this.Tiempo.Interval != (SegPorImagen * 1000))
                     Tiempo.Interval = SegPorImagen * 1000;
                 else if (Tiempo == null)
@@ -323,7 +325,8 @@ namespace SymeNix.WPFControles
         private delegate void EjecucionDelegado();
         private EjecucionDelegado EjecutarAnimacionDelegado;
         /// <summary>
-        /// Unlike pausing, stopping disposes the timer.
+        /// Unlike pausing, stopping stops the media instead of pausing it. The timer is only
+        /// turned off, so ReanudarAnimaciones and ModoMuestrario can start it again.
         /// </summary>
         public void PararAnimaciones()
         {
@@ -333,7 +336,7 @@ namespace SymeNix.WPFControles
         {
             if (this.Video.Source != null) this.Video.Stop();
             else if (this.DVD.DvdDirectory != "") this.DVD.Stop();
-            if (this.Tiempo != null) this.Tiempo.Dispose();
+            if (this.Tiempo != null) this.Tiempo.Enabled = false;
             // This remembers whether fades were on, so ReanudarAnimacionesAux can restore them.
             // Fades stay off while paused or stopped.
             EstadoAnimacionTransicionImagenes = EjecutarAnimacionTransicionImagenes;
@@ -391,16 +394,23 @@ namespace SymeNix.WPFControles
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 DataCharger = (String[])e.Data.GetData(DataFormats.FileDrop, true);
-                this.setImagenFondo(DataCharger[0],true);
+                // A file that is not a picture is reported, as in ModoMuestrario.
+                try { this.setImagenFondo(DataCharger[0],true); }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("Error al cargar la Imagen: " + Path.GetFileName(DataCharger[0]) + ".\n" + ex.Message, "Error...", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
             }
         }
 
         /// <summary>
-        /// The CLR accessors below forward to BordeRedimension and never read or write these
-        /// registered properties.
+        /// The CLR accessors below forward to BordeRedimension. A value set through the property
+        /// system (binding, style or XAML) reaches it through the change callbacks.
         /// </summary>
-        public static readonly DependencyProperty BordeTrasladarXProperty = DependencyProperty.Register("BordeTrasladarX", typeof(double), typeof(ControlMuestrario));
-        public static readonly DependencyProperty BordeTrasladarYProperty = DependencyProperty.Register("BordeTrasladarY", typeof(double), typeof(ControlMuestrario));
+        public static readonly DependencyProperty BordeTrasladarXProperty = DependencyProperty.Register("BordeTrasladarX", typeof(double), typeof(ControlMuestrario),
+            new PropertyMetadata(0.0, (d, e) => ((ControlMuestrario)d).BordeTrasladarX = (double)e.NewValue));
+        public static readonly DependencyProperty BordeTrasladarYProperty = DependencyProperty.Register("BordeTrasladarY", typeof(double), typeof(ControlMuestrario),
+            new PropertyMetadata(0.0, (d, e) => ((ControlMuestrario)d).BordeTrasladarY = (double)e.NewValue));
 
         public double BordeTrasladarX
         {

@@ -60,12 +60,14 @@ namespace SymeNix.WPFControles
             // restarted.
             if (this.ColumnaSeleccionada == Columna) return;
             this.ColumnaSeleccionada = Columna;
-            // The cell is looked up by SelectedIndex and the column's DisplayIndex before
-            // CurrentCell moves. After BeginEdit its Content is cast to TextBox.
-            DataGridCell CeldaAActualizar = this.GetCell(this.SelectedIndex, Columna.DisplayIndex);
+            // The cell is looked up by SelectedIndex and the column's place in Columns, the order
+            // of the row's cells whatever the display order, before CurrentCell moves. After
+            // BeginEdit its Content gets the focus when it is a TextBox.
+            DataGridCell CeldaAActualizar = this.GetCell(this.SelectedIndex, this.Columns.IndexOf(Columna));
             this.CurrentCell = new DataGridCellInfo(this.SelectedItem, Columna);
             this.BeginEdit();
-            ((TextBox)CeldaAActualizar.Content).Focus();
+            if (CeldaAActualizar != null && CeldaAActualizar.Content is TextBox)
+                ((TextBox)CeldaAActualizar.Content).Focus();
         }
         private Storyboard AnimacionAparece;
         private Storyboard AnimacionDesaparece;
@@ -89,7 +91,7 @@ namespace SymeNix.WPFControles
         /// </summary>
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
         {
-            if (e.Property.Name.Contains("Visibility"))
+            if (e.Property == UIElement.VisibilityProperty)
             {
                 if ((Visibility)e.NewValue == Visibility.Visible)
                 {
@@ -115,7 +117,7 @@ namespace SymeNix.WPFControles
                 DataGridCell cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(column);
                 if (cell == null)
                 {
-                    this.ScrollIntoView(rowContainer, this.Columns[column]);
+                    this.ScrollIntoView(rowContainer.Item, this.Columns[column]);
                     cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(column);
                 }
                 return cell;
@@ -126,7 +128,8 @@ namespace SymeNix.WPFControles
         public DataGridRow GetRow(int index)
         {
             DataGridRow row = (DataGridRow)this.ItemContainerGenerator.ContainerFromIndex(index);
-            if (row == null)
+            // No row is selected at -1, so there is nothing to bring into view.
+            if (row == null && index >= 0)
             {
                 // May be virtualized, bring into view and try again.
                 this.UpdateLayout();
