@@ -158,7 +158,11 @@ namespace VisualVELRALIX.ServicioPersona
 
         private void _listaEMails_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            // Only Add is handled; removals, replacements and resets attach or detach nothing.
+            // Removed or replaced items are detached, so their later edits raise nothing. Added
+            // items are attached; a reset attaches or detaches nothing.
+            if (e.OldItems != null)
+                foreach (Email item in e.OldItems)
+                    item.PropertyChanged -= new PropertyChangedEventHandler(item_PropertyChanged);
             if (e.Action != System.Collections.Specialized.NotifyCollectionChangedAction.Add)
                 return;
 

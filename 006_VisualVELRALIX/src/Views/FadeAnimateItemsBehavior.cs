@@ -78,7 +78,7 @@ namespace VisualVELRALIX.Views
 
             _timer.Tick += delegate { ManejarEfecto(); };
 
-            if (TickAnimacionRepeticion.CompareTo(TimeSpan.MinValue) != 0 && StoryBoardRepeticion != null)
+            if (TickAnimacionRepeticion.CompareTo(TimeSpan.Zero) != 0 && StoryBoardRepeticion != null)
             {
                 _timerAnimacionRepetitiva = new DispatcherTimer
                 {
@@ -198,8 +198,9 @@ namespace VisualVELRALIX.Views
         /// <param name="itemContainer">The item container.</param>
         private void PrepararItemParaEfectoInsercion(FrameworkElement itemContainer)
         {            
-            // ContainerFromItem returns null for items that have no generated container yet.
-            if (itemContainer == null)
+            // ContainerFromItem returns null for items that have no generated container yet. Without
+            // a StoryBoard nothing is prepared, as at load.
+            if (itemContainer == null || StoryBoard == null)
                 return;
             
             // Forces the template to apply, so GetChild below finds the visual child.

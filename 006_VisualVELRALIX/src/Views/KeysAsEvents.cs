@@ -37,7 +37,8 @@ namespace VisualVELRALIX.Views
         /// </summary>
         static void EnterAsEventChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            if (e.OldValue is TipoEvento && (TipoEvento)e.OldValue == TipoEvento.Ninguno)
+            // Removed first, so a change of mode never leaves the handler twice or after Ninguno.
+            if (d is FrameworkElement)
                 (d as FrameworkElement).PreviewKeyDown -= TextBox_PreviewKeyDown;
 
             FrameworkElement c = d as FrameworkElement;

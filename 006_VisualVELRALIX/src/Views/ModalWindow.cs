@@ -160,6 +160,8 @@ namespace VisualVELRALIX.Views
         {
             var hostedContentModel = (ModalWindow)d;
             hostedContentModel.HostedContent = (Control)e.NewValue;
+            // Once the template is applied, the presenter shows the new content at once.
+            if (hostedContentModel.contentHost != null) hostedContentModel.contentHost.Content = e.NewValue;
         }
 
         /// <summary>

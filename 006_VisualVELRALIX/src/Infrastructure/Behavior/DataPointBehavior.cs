@@ -20,9 +20,10 @@ namespace VisualVELRALIX.Infrastructure.Behavior
             Label label = (Label)template.FindName("lblValor", AssociatedObject);
 
             double value = (double)(object)AssociatedObject.ActualDependentValue;
-            // Whole values drop the decimals, so 12.0 shows as "12" while 12.5 shows as "12.5".
+            // Whole values drop the decimals, so 12.0 shows as "12" and 0 as "0", while 12.5 shows
+            // as "12.5".
             if ((int)value == value)
-                label.Content = value.ToString("#");
+                label.Content = value.ToString("0");
             else
                 label.Content = value.ToString();
         }

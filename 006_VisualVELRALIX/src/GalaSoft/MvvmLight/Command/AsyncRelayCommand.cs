@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Input;
+using GalaSoft.MvvmLight.Threading;
 
 namespace GalaSoft.MvvmLight.Command
 {
@@ -28,7 +29,8 @@ namespace GalaSoft.MvvmLight.Command
         {
             _worker.DoWork += (object s, DoWorkEventArgs e) =>
                                 {
-                                    CommandManager.InvalidateRequerySuggested();
+                                    // Requery runs on the UI thread, whose controls hold the commands.
+                                    DispatcherHelper.CheckBeginInvokeOnUI(CommandManager.InvalidateRequerySuggested);
                                     action.Invoke(e);
                                 };
             _worker.RunWorkerCompleted += (object s, RunWorkerCompletedEventArgs e) =>

@@ -35,7 +35,8 @@ namespace GalaSoft.MvvmLight.Command
             // The base constructor used here adds no DoWork handler, so this loop is the only one.
             _worker.DoWork += (object s, DoWorkEventArgs e) =>
             {
-                CommandManager.InvalidateRequerySuggested();
+                // Requery runs on the UI thread, whose controls hold the commands.
+                DispatcherHelper.CheckBeginInvokeOnUI(CommandManager.InvalidateRequerySuggested);
                 try
                 {
 

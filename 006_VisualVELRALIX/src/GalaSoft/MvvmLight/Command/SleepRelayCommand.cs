@@ -68,7 +68,8 @@ namespace GalaSoft.MvvmLight.Command
             _preAction = preAction;
             _worker.DoWork += (object s, DoWorkEventArgs e) =>
                                 {
-                                    CommandManager.InvalidateRequerySuggested();
+                                    // Requery runs on the UI thread, whose controls hold the commands.
+                                    DispatcherHelper.CheckBeginInvokeOnUI(CommandManager.InvalidateRequerySuggested);
                                     try
                                     {
 
