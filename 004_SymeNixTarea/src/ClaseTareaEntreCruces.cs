@@ -71,6 +71,8 @@ namespace SymeNix.Tarea
             }
             catch (Exception Ex)
             {
+                // The failed job is finished, as in AvisarErrorEnTarea, so EstaEnProceso is false.
+                TareaFinalizada = true;
                 _Mensaje = "Error al Ejecutar la Tarea entre Centros\n" + Ex.Message;
                 if (AvisarInformacionTarea != null) AvisarInformacionTarea(this, E_EstadoTarea.FinalizadaConError);
             }
