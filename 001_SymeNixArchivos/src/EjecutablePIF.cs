@@ -142,7 +142,7 @@ namespace SymeNix.Archivos
                     int TiempoConvertido = Math.Min(100, Tiempo * 100 / _TotalSegundo);
                     if (TiempoConvertido != _PorcentajeRealizado)
                     {
-                        _PorcentajeRealizado = (TiempoConvertido > 100 ? 100 : TiempoConvertido);
+                        _PorcentajeRealizado = TiempoConvertido;
                         ProcesoProgreso(this, _PorcentajeRealizado);
                     }
                 }
