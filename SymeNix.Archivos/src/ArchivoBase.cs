@@ -80,8 +80,8 @@ namespace SymeNix.Archivos
         {
             // Up to 10 attempts, 300 ms apart (about 3 s). If all fail, it returns without an
             // exception and the file stays closed. TipoCompartido stays None for later opens.
-            int nn = 10;
-            while (nn > 0 )
+            int Intentos = 10;
+            while (Intentos > 0 )
             {
                 try
                 {
@@ -90,7 +90,7 @@ namespace SymeNix.Archivos
                 }
                 catch (IOException)
                 {
-                    nn--;
+                    Intentos--;
                     System.Threading.Thread.Sleep(300); //Espero 1/3 seg.
                     continue;
                 }
@@ -265,8 +265,7 @@ namespace SymeNix.Archivos
             // Keeps the first occurrence of each word, comparing case-insensitively, and joins the
             // words with single spaces. For example, "Hola hola  MUNDO Hola" becomes "Hola MUNDO".
             // Only spaces separate words.
-            string Pass = Texto;
-            string[] Datos = Pass.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] Datos = Texto.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = Datos.Length - 1; i > 0; i--)
             {
                 string Busco = Datos[i];

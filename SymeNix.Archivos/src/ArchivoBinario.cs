@@ -120,7 +120,7 @@ namespace SymeNix.Archivos
             if (!EsFinArchivo())
             {
                 if(this.RegCeroBinario) return "";
-                return System.Text.Encoding.GetEncoding(437).GetString(Linea, Com, Len).Trim(new char[] {'\0', ' ' });
+                return Codificacion.GetString(Linea, Com, Len).Trim(new char[] {'\0', ' ' });
             }
             else
                 throw new IOException("Se llego al Fin de Archivo");

@@ -64,7 +64,7 @@ namespace SymeNix.Archivos
             byte[] A = this.Codificacion.GetBytes(Texto);
             for (int I = Com; I < P; I++)
             {
-                if ((I - Com) < A.Length) Registro[I] = (byte)A[I - Com];
+                if ((I - Com) < A.Length) Registro[I] = A[I - Com];
                 else Registro[I] = (byte)' ';
             }
         }
@@ -82,7 +82,6 @@ namespace SymeNix.Archivos
             Archivo.Read(A, 0, (int)Tamano);
             Archivo.Dispose();
             System.IO.File.WriteAllBytes(Archivo.Name, A);
-            A = null;
             _ArchivoAbierto = false;
             AbrirArchivo();
             CantReg = (int)(Archivo.Length / TamanoReg);
@@ -149,7 +148,6 @@ namespace SymeNix.Archivos
             String Elem;
             String Elem2;
             int Largo = Registro.Length - Columna + 1;
-            byte[] R = new byte[this.TamanoReg];
             int Signo = (TipoOrdenamiento == E_TipoOrdenamiento.Descendente) ? -1 : 1;
 
             I = RegistroInicial;
@@ -255,7 +253,6 @@ namespace SymeNix.Archivos
             String[] PropPivote = new String[Propiedades.Length];
             String[] PropInicio = new String[Propiedades.Length];
             String[] PropFin = new String[Propiedades.Length];
-            byte[] R = new byte[this.TamanoReg];
             int Signo = (TipoOrdenamiento == E_TipoOrdenamiento.Descendente) ? -1 : 1;
 
             I = RegistroInicial;

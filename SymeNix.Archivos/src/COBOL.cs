@@ -22,7 +22,7 @@ namespace SymeNix.Archivos
                 else if (Num[I] < 10) V += Num[I];
                 else if (Num[I] > 9)
                 {
-                    V += ((int)(Num[I] / 16)) * 10;
+                    V += (Num[I] / 16) * 10;
                     V += Num[I] % 16;
                 }
             }
@@ -45,7 +45,7 @@ namespace SymeNix.Archivos
                 else if (Num[I] < 10) V += Num[I];
                 else if (Num[I] > 9)
                 {
-                    V += ((int)(Num[I] / 16)) * 10;
+                    V += (Num[I] / 16) * 10;
                     V += Num[I] % 16;
                 }
             }

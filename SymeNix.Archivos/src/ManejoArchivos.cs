@@ -250,7 +250,7 @@ namespace SymeNix.Archivos
         /// <returns>Nombre del archivo Filtrado</returns>
         public static string FiltrarCaracteresInvalidosEnNombreArchivo(string NombreArchivo)
         {
-            char[] TmC = new char[NombreArchivo.Length];
+            char[] Caracteres = new char[NombreArchivo.Length];
             for (int I = 0; I < NombreArchivo.Length; I++)
             {
                 switch (NombreArchivo[I])
@@ -258,7 +258,7 @@ namespace SymeNix.Archivos
                     case '/':
                     case '\\':
                     case '|':
-                        TmC[I] = '-';
+                        Caracteres[I] = '-';
                         break;
                     case '*':
                     case ':':
@@ -266,14 +266,14 @@ namespace SymeNix.Archivos
                     case '\"':
                     case '<':
                     case '>':
-                        TmC[I] = ' ';
+                        Caracteres[I] = ' ';
                         break;
                     default:
-                        TmC[I] = NombreArchivo[I];
+                        Caracteres[I] = NombreArchivo[I];
                         break;
                 }
             }
-            return new String(TmC);
+            return new String(Caracteres);
         }
 
         public static String DevolverRutaReal(String Unidad)

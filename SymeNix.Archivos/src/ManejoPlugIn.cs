@@ -25,7 +25,6 @@ namespace SymeNix.Archivos
             Assembly DllCargada;
             try
             {
-                DllCargada =  null;
                 DllCargada = Assembly.LoadFrom(RutaArchivo);
 
                 if (DllCargada != null)
@@ -77,7 +76,6 @@ namespace SymeNix.Archivos
                 Assembly DllCargada;
                 try
                 {
-                    DllCargada = null;
                     // Assemblies that fail to load are skipped without an entry in Errores.
                     DllCargada = Assembly.LoadFrom(Lista[i]);
 

@@ -120,10 +120,10 @@ namespace SymeNix.Archivos
             Object Obj = null;
             try
             {
-                MemoryStream MSteam = new MemoryStream(System.Convert.FromBase64String(Texto));
+                MemoryStream MStream = new MemoryStream(System.Convert.FromBase64String(Texto));
                 IFormatter formatter = new BinaryFormatter();
-                Obj = formatter.Deserialize(MSteam);
-                MSteam.Close();
+                Obj = formatter.Deserialize(MStream);
+                MStream.Close();
                 return Obj;
             }
             catch (SerializationException ex)
