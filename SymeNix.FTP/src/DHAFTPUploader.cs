@@ -245,7 +245,7 @@ public class DHAFTPUploader
 	}
             
 	/// <summary>
-	/// Pro sess after the response object is retrieved
+	/// Process after the response object is retrieved
 	/// </summary>
 	/// <param name="ar">An IAsyncResult that references the asynchronous request for a response</param>
 	private void EndGetResponseCallback(IAsyncResult ar)

@@ -14,7 +14,7 @@ namespace SymeNix.FTP
     /// a ProgresoEventArgs.
     /// </summary>
     public delegate void FinalizoSubidaFTPDelegate(ManejoFTP sender, ProgresoEventArgs e);
-    #endregion Delegados
+    #endregion DelegadosVarios
     #region EnumeracionesVarias
     /// <summary>
     /// Opciones de respuesta

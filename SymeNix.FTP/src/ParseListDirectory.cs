@@ -118,8 +118,8 @@ namespace SymeNix.FTP
                 dr-xr-xr-x   1 owner    group               0 Nov 25  2002 bussys
             */
             string processstr = Record.Trim();
-            string dateStr = processstr.Substring(0, 9); // copio los primeros 9 caracteres pero no recorto
-            bool _IsDirectory = (dateStr[0] == 'd');
+            string flagsStr = processstr.Substring(0, 9); // copio los primeros 9 caracteres pero no recorto
+            bool _IsDirectory = (flagsStr[0] == 'd');
 
             // Skips the 10-character mode and the following character, then cuts off the link
             // count, owner and group as space-separated fields.
@@ -130,25 +130,25 @@ namespace SymeNix.FTP
 
             // What is left is split into size, month, day, then either the year or a time, then
             // the name. Repeated spaces inside a name collapse to one.
-            string[] arrayDateFechaTamno = processstr.Split(new char[] { ' ' },StringSplitOptions.RemoveEmptyEntries );
-            long lSIze = long.Parse(arrayDateFechaTamno[0]);
+            string[] arrayTamanoFechaNombre = processstr.Split(new char[] { ' ' },StringSplitOptions.RemoveEmptyEntries );
+            long lSize = long.Parse(arrayTamanoFechaNombre[0]);
             System.DateTime myDateTime = System.DateTime.MinValue;
 
             string sAnio = "";
             string sTime = "";
 
             // si el 4o dato contiene ':' es una hora y el año es el actual, de lo contrario es el año
-            if (arrayDateFechaTamno[3].Contains(":"))
+            if (arrayTamanoFechaNombre[3].Contains(":"))
             {
                 sAnio = System.DateTime.Now.Year.ToString();
-                sTime = arrayDateFechaTamno[3];
+                sTime = arrayTamanoFechaNombre[3];
             }
             else
             {
-                sAnio = arrayDateFechaTamno[3];
+                sAnio = arrayTamanoFechaNombre[3];
                 sTime = "00:00";
             }
-            myDateTime = DateTime.Parse(arrayDateFechaTamno[2] + "-" + arrayDateFechaTamno[1] + "-" + sAnio + " " + sTime, System.Globalization.CultureInfo.GetCultureInfo("en-US").DateTimeFormat, System.Globalization.DateTimeStyles.NoCurrentDateDefault);
+            myDateTime = DateTime.Parse(arrayTamanoFechaNombre[2] + "-" + arrayTamanoFechaNombre[1] + "-" + sAnio + " " + sTime, System.Globalization.CultureInfo.GetCultureInfo("en-US").DateTimeFormat, System.Globalization.DateTimeStyles.NoCurrentDateDefault);
 
             if (myDateTime.Year == System.DateTime.Now.Year && myDateTime.Month > System.DateTime.Now.Month)
                 myDateTime = myDateTime.AddYears(-1);
@@ -157,12 +157,12 @@ namespace SymeNix.FTP
 
             string fileName = "";
 
-            for (int i = 4; i < arrayDateFechaTamno.Length; i++)
+            for (int i = 4; i < arrayTamanoFechaNombre.Length; i++)
 	        {
-	            fileName = fileName + arrayDateFechaTamno[i] + " ";
+	            fileName = fileName + arrayTamanoFechaNombre[i] + " ";
 	        }
 
-            return new ArchivoFTP(_ManejoFTP, Directorio, fileName.TrimEnd(), lSIze , myDateTime, _IsDirectory);
+            return new ArchivoFTP(_ManejoFTP, Directorio, fileName.TrimEnd(), lSize , myDateTime, _IsDirectory);
         }
 
         private string _cutSubstringFromStringWithTrim(ref String s, char c, int startIndex)
