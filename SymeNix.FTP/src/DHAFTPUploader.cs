@@ -204,6 +204,8 @@ public class DHAFTPUploader
 		}//en caso de que se aborte el envío de la data
 		catch(WebException wex)
 		{
+			// El archivo local se cierra tambien cuando falla la escritura, antes de avisar el fin
+			if (fileStream != null) fileStream.Close();
 			// A RequestCanceled caused by the watchdog after a full send still goes on to fetch
 			// the server response. Any other WebException ends the upload with that error.
 			if (wex.Status == WebExceptionStatus.RequestCanceled && this.SubioOK)
@@ -228,6 +230,8 @@ public class DHAFTPUploader
 		}
 		catch (Exception err)
 		{
+			// El archivo local se cierra tambien cuando falla la escritura, antes de avisar el fin
+			if (fileStream != null) fileStream.Close();
 			// Errors caused by cancelling are swallowed, so a cancelled upload never raises
 			// FinalizoSubidaFTP.
 			if (!this.CanceloSubida)
@@ -236,11 +240,6 @@ public class DHAFTPUploader
 				if (FinalizoSubidaFTP != null)	//Validar si el Objeto Invoca esta en Null
 					FinalizoSubidaFTP(null, new ProgresoEventArgs(0, err));
 			}
-		}
-		finally
-		{
-			// El archivo local se cierra tambien cuando falla la escritura
-			if (fileStream != null) fileStream.Close();
 		}
 	}
             
