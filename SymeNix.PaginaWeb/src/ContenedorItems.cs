@@ -322,13 +322,13 @@ namespace SymeNix.PaginaWeb
         {
             lock (this.LockItems)
             {
-                IList<ItemActualizacion> ListaITems = ListaAct.Keys;
-                Int32 Cantidad = ListaITems.Count;
+                IList<ItemActualizacion> ListaItems = ListaAct.Keys;
+                Int32 Cantidad = ListaItems.Count;
                 for (Int32 x = 0; x < Cantidad; x++)
 
                     try
                     {
-                        ListaITems[x].Dispose();
+                        ListaItems[x].Dispose();
                     }
                     catch (Exception)
                     {
