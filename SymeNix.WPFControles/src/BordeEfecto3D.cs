@@ -19,39 +19,7 @@ namespace SymeNix.WPFControles
     {
         #region Events
 
-        private BordeFinalizoMovimientoDelegate _bordeFinalizoMovimiento;
-
-        public event BordeFinalizoMovimientoDelegate BordeFinalizoMovimiento
-        {
-            // The loop reads the field, combines and swaps only if the field still holds what was
-            // read. If another thread changed it in between, the loop retries, so no concurrent
-            // subscription is lost.
-            add
-            {
-                BordeFinalizoMovimientoDelegate ps, psx;
-                ps = this._bordeFinalizoMovimiento;
-
-                do
-                {
-                    psx = ps;
-                    BordeFinalizoMovimientoDelegate psy = (BordeFinalizoMovimientoDelegate)System.Delegate.Combine(psx, value);
-                    ps = System.Threading.Interlocked.CompareExchange<BordeFinalizoMovimientoDelegate>(ref this._bordeFinalizoMovimiento, psy, psx);
-                } while (ps != psx);
-            }
-
-            remove
-            {
-                BordeFinalizoMovimientoDelegate ps, psx;
-                ps = this._bordeFinalizoMovimiento;
-
-                do
-                {
-                    psx = ps;
-                    BordeFinalizoMovimientoDelegate psy = (BordeFinalizoMovimientoDelegate)System.Delegate.Remove(psx, value);
-                    ps = System.Threading.Interlocked.CompareExchange<BordeFinalizoMovimientoDelegate>(ref this._bordeFinalizoMovimiento, psy, psx);
-                } while (ps != psx);
-            }
-        }
+        public event BordeFinalizoMovimientoDelegate BordeFinalizoMovimiento;
         #endregion
 
         #region Propiedades
@@ -148,17 +116,17 @@ namespace SymeNix.WPFControles
         /// </summary>
         void BordeEfecto3D_Loaded(object sender, RoutedEventArgs e)
         {
-            ControlTemplate Templito = this.Template;
+            ControlTemplate Plantilla = this.Template;
 
-            this.AnimacionColapsar = (Storyboard)Templito.Resources["BordeEfecto3DColapsar"];
+            this.AnimacionColapsar = (Storyboard)Plantilla.Resources["BordeEfecto3DColapsar"];
 
 
             BordeEfecto3DPrincipal =
-            (Border)(Templito.FindName("BordeEfecto3DPrincipal", this));
+            (Border)(Plantilla.FindName("BordeEfecto3DPrincipal", this));
             BE3D_Model =
-            (GeometryModel3D)(Templito.FindName("BE3D_Model", this));
+            (GeometryModel3D)(Plantilla.FindName("BE3D_Model", this));
             this.Puerto3D =
-                (Viewport3D)(Templito.FindName("BE3D_viewport3D", this));
+                (Viewport3D)(Plantilla.FindName("BE3D_viewport3D", this));
             // Removed first, so loading again does not hook it twice.
             this.Puerto3D.SizeChanged -=
                         new System.Windows.SizeChangedEventHandler(Puerto3D_SizeChanged);
@@ -252,14 +220,14 @@ namespace SymeNix.WPFControles
 
             EstablecerRotacion1.KeyTime = System.Windows.Media.Animation.KeyTime.FromTimeSpan(TimeSpan.FromMilliseconds(0));
 
-            EstablecerRotacion1.Value = new AxisAngleRotation3D(Vector3D.Parse("0,1,0"), Convert.ToDouble(0));
+            EstablecerRotacion1.Value = new AxisAngleRotation3D(Vector3D.Parse("0,1,0"), 0);
 
             EasingRotation3DKeyFrame EstablecerRotacion2 = new EasingRotation3DKeyFrame();
 
             EstablecerRotacion2.KeyTime = System.Windows.Media.Animation.KeyTime.FromTimeSpan(TimeSpan.FromMilliseconds(500));
 
             // Turns about the Y axis from 0 to AnguloRotacion degrees over 500 ms.
-            EstablecerRotacion2.Value = new AxisAngleRotation3D(Vector3D.Parse("0,1,0"), Convert.ToDouble(AnguloRotacion));
+            EstablecerRotacion2.Value = new AxisAngleRotation3D(Vector3D.Parse("0,1,0"), AnguloRotacion);
 
             RotationsAnimation.KeyFrames.Add(EstablecerRotacion1);
             RotationsAnimation.KeyFrames.Add(EstablecerRotacion2);
@@ -281,8 +249,8 @@ namespace SymeNix.WPFControles
 
         private void AnimacionExpandir_Completed(object sender, EventArgs e)
         {
-            if (_bordeFinalizoMovimiento != null)
-                _bordeFinalizoMovimiento(this);
+            if (BordeFinalizoMovimiento != null)
+                BordeFinalizoMovimiento(this);
         }
 
         /// <summary>
@@ -309,7 +277,7 @@ namespace SymeNix.WPFControles
                 rtb.Render(element);
 
                 ImageBrush vb = new ImageBrush();
-                vb.ImageSource = (ImageSource)rtb;
+                vb.ImageSource = rtb;
                 vb.ViewportUnits = BrushMappingMode.RelativeToBoundingBox;
                 vb.Stretch = Stretch.Fill;
                 vb.TileMode = TileMode.Tile;

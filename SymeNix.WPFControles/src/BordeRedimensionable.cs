@@ -55,65 +55,9 @@ namespace SymeNix.WPFControles
             }
         }
 
-                private BordeComenzoMovimientoDelegate _bordeComenzoMovimiento;
-        public event BordeComenzoMovimientoDelegate BordeComenzoMovimiento
-        {
-            add
-            {
-                BordeComenzoMovimientoDelegate ps, psx;
-                ps = this._bordeComenzoMovimiento;
+        public event BordeComenzoMovimientoDelegate BordeComenzoMovimiento;
 
-                do
-                {
-                    psx = ps;
-                    BordeComenzoMovimientoDelegate psy = (BordeComenzoMovimientoDelegate)System.Delegate.Combine(psx, value);
-                    ps = System.Threading.Interlocked.CompareExchange<BordeComenzoMovimientoDelegate>(ref this._bordeComenzoMovimiento, psy, psx);
-                } while (ps != psx);
-            }
-
-            remove
-            {
-                BordeComenzoMovimientoDelegate ps, psx;
-                ps = this._bordeComenzoMovimiento;
-
-                do
-                {
-                    psx = ps;
-                    BordeComenzoMovimientoDelegate psy = (BordeComenzoMovimientoDelegate)System.Delegate.Remove(psx, value);
-                    ps = System.Threading.Interlocked.CompareExchange<BordeComenzoMovimientoDelegate>(ref this._bordeComenzoMovimiento, psy, psx);
-                } while (ps != psx);
-            }
-        }
-
-        private BordeFinalizoMovimientoDelegate _bordeFinalizoMovimiento;
-        public event BordeFinalizoMovimientoDelegate BordeFinalizoMovimiento
-        {
-            add
-            {
-                BordeFinalizoMovimientoDelegate ps, psx;
-                ps = this._bordeFinalizoMovimiento;
-
-                do
-                {
-                    psx = ps;
-                    BordeFinalizoMovimientoDelegate psy = (BordeFinalizoMovimientoDelegate)System.Delegate.Combine(psx, value);
-                    ps = System.Threading.Interlocked.CompareExchange<BordeFinalizoMovimientoDelegate>(ref this._bordeFinalizoMovimiento, psy, psx);
-                } while (ps != psx);
-            }
-
-            remove
-            {
-                BordeFinalizoMovimientoDelegate ps, psx;
-                ps = this._bordeFinalizoMovimiento;
-
-                do
-                {
-                    psx = ps;
-                    BordeFinalizoMovimientoDelegate psy = (BordeFinalizoMovimientoDelegate)System.Delegate.Remove(psx, value);
-                    ps = System.Threading.Interlocked.CompareExchange<BordeFinalizoMovimientoDelegate>(ref this._bordeFinalizoMovimiento, psy, psx);
-                } while (ps != psx);
-            }
-        }
+        public event BordeFinalizoMovimientoDelegate BordeFinalizoMovimiento;
         #endregion
 
         #region Atributos
@@ -151,12 +95,12 @@ namespace SymeNix.WPFControles
         {
             base.OnApplyTemplate();
 
-            ControlTemplate Templito = this.Template;
+            ControlTemplate Plantilla = this.Template;
 
-            this.AnimacionAparece = (Storyboard)Templito.Resources["BordeMouseEnter"];
-            this.AnimacionDesaparece = (Storyboard)Templito.Resources["BordeMouseLeave"];
+            this.AnimacionAparece = (Storyboard)Plantilla.Resources["BordeMouseEnter"];
+            this.AnimacionDesaparece = (Storyboard)Plantilla.Resources["BordeMouseLeave"];
 
-            this.BordeAnimadoInt = (Border)(Templito.FindName("BR_Border", this));
+            this.BordeAnimadoInt = (Border)(Plantilla.FindName("BR_Border", this));
 
             this.BordeAnimadoInt.MouseLeftButtonDown +=
                 new System.Windows.Input.MouseButtonEventHandler(BordeAnimadoInt_MouseLeftButtonDown);
@@ -188,14 +132,14 @@ namespace SymeNix.WPFControles
 
         private void AvisarComenzoMovimiento()
         {
-            if (_bordeComenzoMovimiento != null)
-                _bordeComenzoMovimiento(this);
+            if (BordeComenzoMovimiento != null)
+                BordeComenzoMovimiento(this);
         }
 
         private void AvisarFinalizoMovimiento()
         {
-            if (_bordeFinalizoMovimiento != null)
-                _bordeFinalizoMovimiento(this);
+            if (BordeFinalizoMovimiento != null)
+                BordeFinalizoMovimiento(this);
         }
 
         private void BordeAnimadoInt_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
