@@ -60,10 +60,10 @@ namespace SymeNix.WPFControles
             SegundosPorImagenEnMuestrario = SegPorImagen;
             try
             {
-                FileSystemInfo[] FilAux = this.RutaImagenes.GetFileSystemInfos("*.*", SearchOption.TopDirectoryOnly);
-                _SImagenes = new ImageSource[FilAux.Length];
-                _Imagenes = new Uri[FilAux.Length];
-                Int32 cantAux = 0;                
+                FileSystemInfo[] Archivos = this.RutaImagenes.GetFileSystemInfos("*.*", SearchOption.TopDirectoryOnly);
+                _SImagenes = new ImageSource[Archivos.Length];
+                _Imagenes = new Uri[Archivos.Length];
+                Int32 Cantidad = 0;                
                 // Handlers are removed before they are added, so calling this method again
                 // (setImagenFondo does) keeps one subscription per event instead of stacking them.
                 Video.MediaFailed -= new EventHandler<ExceptionRoutedEventArgs>(Video_MediaFailed);
@@ -74,37 +74,37 @@ namespace SymeNix.WPFControles
                 Video.MediaEnded += new RoutedEventHandler(Video_MediaEnded);
                 DVD.MediaFailed += new EventHandler<WPFMediaKit.DirectShow.MediaPlayers.MediaFailedEventArgs>(DVD_MediaFailed);
                 DVD.MediaEnded += new RoutedEventHandler(Video_MediaEnded);
-                for (int i = 0; i < FilAux.Length; i++)
+                for (int i = 0; i < Archivos.Length; i++)
                 {
                     try
                     {
-                        if (FilAux[i].Exists)
+                        if (Archivos[i].Exists)
                         {
-                            if (FilAux[i].Extension.ToLower() == ".db" || FilAux[i].Extension.ToLower()==".ini") continue;
-                            // _Imagenes and _SImagenes share the index cantAux. A video or folder
+                            if (Archivos[i].Extension.ToLower() == ".db" || Archivos[i].Extension.ToLower()==".ini") continue;
+                            // _Imagenes and _SImagenes share the index Cantidad. A video or folder
                             // gets a Uri but a null ImageSource, so that slot is read only when
                             // EsVideo says the entry is not a video.
-                            this._Imagenes[cantAux] = new Uri(FilAux[i].FullName, UriKind.Absolute);
-                            if (FilAux[i].Attributes != FileAttributes.Directory && !EsVideo(FilAux[i].FullName))
-                                this._SImagenes[cantAux] = new BitmapImage(new Uri(FilAux[i].FullName, UriKind.Absolute));
-                            cantAux ++;
+                            this._Imagenes[Cantidad] = new Uri(Archivos[i].FullName, UriKind.Absolute);
+                            if (Archivos[i].Attributes != FileAttributes.Directory && !EsVideo(Archivos[i].FullName))
+                                this._SImagenes[Cantidad] = new BitmapImage(new Uri(Archivos[i].FullName, UriKind.Absolute));
+                            Cantidad ++;
                         }
                         else
-                            throw new Exception("No existe la Imagen: " + FilAux[i].FullName);
+                            throw new Exception("No existe la Imagen: " + Archivos[i].FullName);
                     }
                     catch (Exception e)
                     {
-                        // A failing entry is reported and loading goes on. cantAux does not
+                        // A failing entry is reported and loading goes on. Cantidad does not
                         // advance, so the next entry reuses its slot.
-                        MessageBox.Show("Error al cargar la Imagen: " + FilAux[i].Name + ".\n" + e.Message, "Error...", MessageBoxButton.OK, MessageBoxImage.Error);
+                        MessageBox.Show("Error al cargar la Imagen: " + Archivos[i].Name + ".\n" + e.Message, "Error...", MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                 }
                 // This trims the arrays to the kept entries, e.g. 10 entries with one .ini and one
                 // unreadable picture leave 8. It must come before the Length checks below.
-                if (cantAux < FilAux.Length)
+                if (Cantidad < Archivos.Length)
                 {
-                    Array.Resize<Uri>(ref this._Imagenes, cantAux);
-                    Array.Resize<ImageSource>(ref this._SImagenes, cantAux);
+                    Array.Resize<Uri>(ref this._Imagenes, Cantidad);
+                    Array.Resize<ImageSource>(ref this._SImagenes, Cantidad);
                 }
                 this.PosMuestrario = 0;
             }
@@ -389,16 +389,15 @@ namespace SymeNix.WPFControles
         /// </summary>
         private void Propaganda_Drop(object sender, DragEventArgs e)
         {
-            String[] DataCharger = null;
-            string[] formats = e.Data.GetFormats(true);
+            String[] ArchivosSoltados = null;
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
-                DataCharger = (String[])e.Data.GetData(DataFormats.FileDrop, true);
+                ArchivosSoltados = (String[])e.Data.GetData(DataFormats.FileDrop, true);
                 // A file that is not a picture is reported, as in ModoMuestrario.
-                try { this.setImagenFondo(DataCharger[0],true); }
+                try { this.setImagenFondo(ArchivosSoltados[0],true); }
                 catch (Exception ex)
                 {
-                    MessageBox.Show("Error al cargar la Imagen: " + Path.GetFileName(DataCharger[0]) + ".\n" + ex.Message, "Error...", MessageBoxButton.OK, MessageBoxImage.Error);
+                    MessageBox.Show("Error al cargar la Imagen: " + Path.GetFileName(ArchivosSoltados[0]) + ".\n" + ex.Message, "Error...", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
         }
