@@ -68,7 +68,7 @@ namespace VisualVELRALIX.Views
                     Binding BindingComandoParaRealizarTareas = new Binding("TextoBusquedaCambioCommand");
                     BindingComandoParaRealizarTareas.Source = ListaParaPaging;
 
-                    if( (d as TextBox) is WatermarkedTextbox)
+                    if (d is WatermarkedTextbox)
                         TextElement.SetBinding(WatermarkedTextbox.TextChangedCommandProperty, BindingComandoParaRealizarTareas);
                     else
                         TextElement.SetBinding(TextBoxMask.TextChangedCommandProperty, BindingComandoParaRealizarTareas);
@@ -115,8 +115,8 @@ namespace VisualVELRALIX.Views
         {
             // The DataContext must already be a WorkspaceViewModel holding this name when the
             // property is set. A null DataContext throws NullReferenceException.
-            WorkspaceViewModel CurrentWorspace = (Lista.DataContext as WorkspaceViewModel);
-            EnumerationPaging ListaParaPaging = CurrentWorspace.ListasParaPaging[NombreLista];
+            WorkspaceViewModel CurrentWorkspace = (Lista.DataContext as WorkspaceViewModel);
+            EnumerationPaging ListaParaPaging = CurrentWorkspace.ListasParaPaging[NombreLista];
             return ListaParaPaging;
         }
         #endregion

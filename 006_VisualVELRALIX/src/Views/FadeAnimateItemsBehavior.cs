@@ -112,17 +112,12 @@ namespace VisualVELRALIX.Views
         void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
         {
             listaElementos = new List<FrameworkElement>();
-            if (AssociatedObject.ItemsSource == null)
-            {
-                var containers = AssociatedObject.Items.Cast<FrameworkElement>();                
-            }
-            else
+            if (AssociatedObject.ItemsSource != null)
             {
                 var source = AssociatedObject.ItemsSource;
                 
                 if (source is INotifyCollectionChanged)
                 {
-                    var observableCollection = source as INotifyCollectionChanged;
                     // Only observable sources get these handlers, so any other source is animated
                     // only at load.
                     // Removed first, so a control loaded again does not get them twice.
@@ -213,7 +208,6 @@ namespace VisualVELRALIX.Views
             // Tag doubles as the "prepared" marker. A container whose Tag already holds true is
             // skipped.
             itemContainer.Tag = true;          
-            int childCount = VisualTreeHelper.GetChildrenCount(itemContainer);
 
             //Se aplica a todos los contenedores el efecto de aparicion según el tipo de objeto 
             if (VisualTreeHelper.GetChild(itemContainer, 0) is System.Windows.Controls.Control)

@@ -21,19 +21,18 @@ namespace VisualVELRALIX.Views
             var item = dataPoint.ActualIndependentValue;
             Range<UnitValue> range = base.GetCategoryRange(item);
             // Without data the range collapses to 0, so the column gets zero width at 0.
-            var categoryCenter = range.HasData ? (double)range.Minimum.Value : 0;
+            var minCategoria = range.HasData ? (double)range.Minimum.Value : 0;
             var maxCategoria = range.HasData ? (double)range.Maximum.Value : 0;
-            var lengthCategory = maxCategoria - categoryCenter;
-            var length = lengthCategory * 1.0;
+            var lengthCategory = maxCategoria - minCategoria;
             IEnumerable<ColumnSeries> seriesColumn = this.SeriesHost.Series.OfType<ColumnSeries>().Where(series => (object)series.ActualIndependentAxis == (object)base.ActualIndependentAxis);
             var SeriesCount = seriesColumn.Count();
 
             // Example: a category spanning 0 to 60 shared by 3 column series gives a width of 20.
-            var adjustedLength = length / SeriesCount;
+            var adjustedLength = lengthCategory / SeriesCount;
             // Position of this series among them, so each one's columns sit beside the others'.
             var factorItemActual = seriesColumn.ToList().IndexOf(this);
             var offset = factorItemActual * System.Math.Round(adjustedLength);
-            var left = categoryCenter + offset;
+            var left = minCategoria + offset;
             var leftround = System.Math.Round(left);
             var widthRound = System.Math.Round(adjustedLength);
             // The column's left edge is placed at the category minimum plus the offset, rounded to

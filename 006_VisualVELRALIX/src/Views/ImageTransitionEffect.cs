@@ -59,7 +59,6 @@ namespace VisualVELRALIX.Views
 
         private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
         {
-            Panel source = (Panel)sender;
             // Opacity the brush returns to after each fade, taken from the background as it is
             // when the panel loads.
             this.opacidad = this.AssociatedObject.Background.Opacity;
@@ -139,22 +138,21 @@ namespace VisualVELRALIX.Views
             {
                 // Fades out to 0.3 over 500 ms. When that completes, the image is swapped and
                 // faded back to the load-time opacity, so each change takes about 1 s.
-                var o = new DoubleAnimation(0.3, TimeSpan.FromMilliseconds(500));
-                o.AutoReverse = false;
+                var animacionSalida = new DoubleAnimation(0.3, TimeSpan.FromMilliseconds(500));
+                animacionSalida.AutoReverse = false;
 
                 // PosicionImagen is captured, so the image swapped in is the one requested when
                 // the fade began.
-                o.Completed += (sender, e) =>
+                animacionSalida.Completed += (sender, e) =>
                 {
                     ((ImageBrush)(AssociatedObject.Background)).ImageSource = ListaImagenes[PosicionImagen];
                     ((ImageBrush)(AssociatedObject.Background)).Opacity = 0.3;
-                    var aux = new DoubleAnimation(opacidad, TimeSpan.FromMilliseconds(500));
-                    aux.AutoReverse = false;
-                    ((ImageBrush)(AssociatedObject.Background)).BeginAnimation(Brush.OpacityProperty, aux);
+                    var animacionEntrada = new DoubleAnimation(opacidad, TimeSpan.FromMilliseconds(500));
+                    animacionEntrada.AutoReverse = false;
+                    ((ImageBrush)(AssociatedObject.Background)).BeginAnimation(Brush.OpacityProperty, animacionEntrada);
                 };
 
-                var c = AssociatedObject.Background;
-                c.BeginAnimation(Brush.OpacityProperty, o);
+                AssociatedObject.Background.BeginAnimation(Brush.OpacityProperty, animacionSalida);
             }
             else
             {

@@ -58,23 +58,23 @@ namespace VisualVELRALIX.Views
             UIElement source = e.OriginalSource as UIElement;
             if (e.Key == Key.Return)
             {
-                TipoEvento Tiporeturn = GetEnterAsEvent((DependencyObject)sender);
-                if (Tiporeturn == TipoEvento.MouseLeftDownUp)
+                TipoEvento Tipo = GetEnterAsEvent((DependencyObject)sender);
+                if (Tipo == TipoEvento.MouseLeftDownUp)
                 {
                     // Down is raised before up, so handlers that wait for a full press see both.
                     source.RaiseEvent(new MouseButtonEventArgs(Mouse.PrimaryDevice, 0, MouseButton.Left) { RoutedEvent = Mouse.MouseDownEvent, Source = source });
                     source.RaiseEvent(new MouseButtonEventArgs(Mouse.PrimaryDevice, 0, MouseButton.Left) { RoutedEvent = Mouse.MouseUpEvent, Source = source, Handled = false });
                 }
-                else if (Tiporeturn == TipoEvento.Click)
+                else if (Tipo == TipoEvento.Click)
                 {
                     // A Button's command runs only if CanExecute allows it. Click is still raised
                     // afterwards for any source.
                     if (source is Button)
                     {
-                        var but = (source as Button);
-                        if (but.Command != null)
-                            if (but.Command.CanExecute(but.CommandParameter))
-                                but.Command.Execute(but.CommandParameter);
+                        var boton = (source as Button);
+                        if (boton.Command != null)
+                            if (boton.Command.CanExecute(boton.CommandParameter))
+                                boton.Command.Execute(boton.CommandParameter);
                     }
                     source.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
                     // Enter is left unhandled so it keeps routing to other handlers, except on a

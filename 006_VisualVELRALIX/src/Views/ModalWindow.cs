@@ -28,7 +28,7 @@ namespace VisualVELRALIX.Views
             DependencyProperty.Register("HostedContent", typeof(Control), typeof(ModalWindow),
             new PropertyMetadata(null, OnHostedContentChanged));
 
-        public Control HostedContent { get { return k; } set { k = value; } }
+        public Control HostedContent { get { return hostedContent; } set { hostedContent = value; } }
 
         /// <summary>
         /// Shared by all instances. The adorner layer and root element are set up by the first
@@ -120,7 +120,7 @@ namespace VisualVELRALIX.Views
         private bool isOpenCache;
 
         private Window shell;
-        private Control k;
+        private Control hostedContent;
 
         /// <summary>
         /// Template parts are optional. Loaded and Unloaded are hooked only when the popup part
@@ -176,10 +176,10 @@ namespace VisualVELRALIX.Views
                 return;
             }
 
-            bool flag = (bool)e.NewValue;
+            bool open = (bool)e.NewValue;
             if (hostedContentModel.flagIsLoaded)
             {
-                if (flag)
+                if (open)
                 {
                     // CerroRealmente marks an explicit open or close from the property. While it
                     // is set, the host activation handlers leave the stack alone.
@@ -196,10 +196,10 @@ namespace VisualVELRALIX.Views
             }
             else
             {
-                if (flag)
+                if (open)
                 {
-                    hostedContentModel.isOpenCache = flag;
-                    hostedContentModel.isOpen = !flag;
+                    hostedContentModel.isOpenCache = open;
+                    hostedContentModel.isOpen = !open;
                 }
             }
         }
@@ -309,7 +309,7 @@ namespace VisualVELRALIX.Views
 
                 if (myAdorner == null)
                 {
-                    myAdorner = AdornerLayer.GetAdornerLayer((System.Windows.Media.Visual)rootElement);
+                    myAdorner = AdornerLayer.GetAdornerLayer(rootElement);
                     myAdorner.Visibility = Visibility.Hidden;
                     myAdorner.Add(this.Shader);
                 }
@@ -404,7 +404,6 @@ namespace VisualVELRALIX.Views
 
         void shell_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            var window = (Window)sender;
             Reposition();
         }
 
