@@ -245,7 +245,7 @@ namespace SymeNix.WPFControles
                 if (EjecutarAnimacionTransicionImagenes && !ActualVideo)
                     this.BeginStoryboard(this.AnimacionCambiaImagen_Invertido, HandoffBehavior.SnapshotAndReplace, true);
             }
-            catch(Exception ex)
+            catch(Exception)
             {                
             }
         }
