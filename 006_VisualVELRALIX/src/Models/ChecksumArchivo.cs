@@ -62,8 +62,7 @@ namespace VisualVELRALIX.Models
 
                 for (int i = 0; i < hash.Length; i++)
                 {
-                    var aux = hash[i];
-                    strCheckSum.Append(aux.ToString("x2").ToLower());
+                    strCheckSum.Append(hash[i].ToString("x2").ToLower());
                 }
             }
 
@@ -79,8 +78,7 @@ namespace VisualVELRALIX.Models
 
                 for (int i = 0; i < hash.Length; i++)
                 {
-                    var aux = hash[i];
-                    strCheckSum.Append(aux.ToString("x2").ToLower());
+                    strCheckSum.Append(hash[i].ToString("x2").ToLower());
                 }
             }
 

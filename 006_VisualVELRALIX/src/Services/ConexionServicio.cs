@@ -135,8 +135,6 @@ namespace VisualVELRALIX.Services
             bool internet = false;
             bool servicio = false;
             EstadoConexion estado = EstadoConexion.SinWebService;
-            internet = false;
-            servicio = false;
 
             try
             {

@@ -314,11 +314,11 @@ namespace VisualVELRALIX.ViewModels
             {
                 if (bindingConfig != null)
                 {
-                    var varClientBase = System.Configuration.ConfigurationManager.AppSettings["RutaWebCliente"];
-                    if(string.IsNullOrEmpty(varClientBase))
-                        varClientBase = System.Environment.MachineName;
+                    var clientBase = System.Configuration.ConfigurationManager.AppSettings["RutaWebCliente"];
+                    if(string.IsNullOrEmpty(clientBase))
+                        clientBase = System.Environment.MachineName;
                     var endPort = 80;
-                    bindingConfig.ClientBaseAddress = new Uri("http://" + varClientBase + ":" + endPort + "/" + typeof(IRESTServicioPruebaPUSH).Name);
+                    bindingConfig.ClientBaseAddress = new Uri("http://" + clientBase + ":" + endPort + "/" + typeof(IRESTServicioPruebaPUSH).Name);
                 }
             }
 

@@ -167,8 +167,6 @@ namespace VisualVELRALIX.Views
             }
         }
 
-        private bool hizoEfectoAdd = false;        
-
         /// <summary>
         /// Evento que se dispara cuando el generador de contenedores para los elementos que se usan en la lista de elementos a mostrar 
         /// cambia su estado

@@ -10,8 +10,7 @@ namespace VisualVELRALIX.Infrastructure.Environment
         {
             // Formats with two decimals and no grouping, and always with a comma. For example,
             // 1234.5m gives "1234,50".
-            string decTo = Numero.ToString("0.00", new System.Globalization.CultureInfo("es-AR", false)).Replace('.', ',');
-            return decTo;
+            return Numero.ToString("0.00", new System.Globalization.CultureInfo("es-AR", false)).Replace('.', ',');
         }
         public static decimal StringToDecimal(string Texto)
         {

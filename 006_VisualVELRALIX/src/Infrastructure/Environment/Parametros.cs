@@ -83,7 +83,7 @@ namespace VisualVELRALIX.Infrastructure.Environment
                 // Close flushes the writer before the stream is disposed in finally.
                 sw.Close();
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
             }
             finally

@@ -59,9 +59,6 @@ namespace GalaSoft.MvvmLight.Command
 
         public SleepRelayCommand(int TiempoSleep, Action preAction, Action<DoWorkEventArgs> action, Func<bool> canExecute = null, Action<object> avisar = null)
         {
-            _worker = new BackgroundWorker();
-            _preAction = null;
-            _canExecute = null;
             // Seconds to milliseconds: 3 gives 3000. Values above 2147483 seconds overflow int.
             _tiempoSleep = TiempoSleep * 1000;
 
