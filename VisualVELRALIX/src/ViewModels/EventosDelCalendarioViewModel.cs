@@ -40,10 +40,6 @@ namespace VisualVELRALIX.ViewModels
         /// </summary>
         public EventosDelCalendarioViewModel(ServicioCalendarioEventos.ICalendarioEventosServicio Servicio)
         {
-            _contextMenu = null;
-            _diaSeleccionado = null;
-            _eventosProximos = null;
-
             _servicio = Servicio;
             ContextMenu = new ObservableCollection<CommandViewModel>();
             ContextMenu.Add(new CommandViewModel("Crear nuevo evento...", new RelayCommand(CrearNuevoEventoCommand)));
